@@ -1,0 +1,7 @@
+namespace AudienceNetwork
+{
+	/// <summary>
+	/// Calllback
+	/// </summary>
+	public delegate void FBNativeAdHandlerValidationCallback(bool success);
+}
