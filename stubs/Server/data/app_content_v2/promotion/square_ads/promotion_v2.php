@@ -1,0 +1,1 @@
+com.example.wordgame#http://promo.example/app_content_v2/promotion/square_ads/com.example.wordgame.png#com.example.tapgame#http://promo.example/app_content_v2/promotion/square_ads/com.example.tapgame.png#
