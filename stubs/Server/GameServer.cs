@@ -85,17 +85,19 @@ public class GameServer
         response.Close();
     }
 
-    List<string[]> Scores(string gameCode)
+    /// <summary>That game code's scores, best first.</summary>
+    List<string[]> Ranked(string gameCode)
     {
         if (!File.Exists(mScoresFile)) return new List<string[]>();
         return File.ReadAllLines(mScoresFile).Select(line => line.Split('\t'))
-            .Where(fields => fields.Length == 4 && fields[0] == gameCode).ToList();
+            .Where(fields => fields.Length == 4 && fields[0] == gameCode)
+            .OrderByDescending(fields => int.Parse(fields[3])).ToList();
     }
 
     string TopScores(string gameCode, int count, string order)
     {
-        var scores = Scores(gameCode).OrderByDescending(fields => int.Parse(fields[3]));
-        if (order == "asc") scores = Scores(gameCode).OrderBy(fields => int.Parse(fields[3]));
+        var scores = Ranked(gameCode);
+        if (order == "asc") scores.Reverse();
         var text = new StringBuilder();
         foreach (var fields in scores.Take(count))
             text.Append(fields[1] + "#" + fields[2] + "#" + fields[3] + "<br/>");
@@ -110,7 +112,7 @@ public class GameServer
     {
         lock (this)
             File.AppendAllLines(mScoresFile, new[] { gameCode + "\t" + name + "\t" + country + "\t" + score });
-        var best = Scores(gameCode).OrderByDescending(fields => int.Parse(fields[3])).ToList();
+        var best = Ranked(gameCode);
         int rank = best.FindIndex(fields => fields[1] == name && fields[2] == country && int.Parse(fields[3]) == score);
         int status = rank == 0 ? 1 : rank < 10 ? 2 : 0;
         return best[0][1] + "#" + best[0][2] + "#" + best[0][3] + "#" + status + "<br/>";
