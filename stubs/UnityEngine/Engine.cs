@@ -110,6 +110,7 @@ namespace UnityEngine
             foreach (var s in Scripts().Where(s => !s.awoken)) { s.awoken = true; Call(s, "Awake"); }
             foreach (var s in Scripts().Where(s => s.enabled && !s.started && !s.destroyed))
             {
+                if (!s.gameObject.activeInHierarchy) continue;
                 s.started = true;
                 if (Call(s, "Start") is IEnumerator routine) s.StartCoroutine(routine);
             }
