@@ -68,7 +68,7 @@ public static partial class Scenes
     static void GamePlay()
     {
         Camera();
-        var game = Obj("GamePlay", null, typeof(AudioSource), typeof(GamePlay), typeof(SubmitScore), typeof(GameOverScript), typeof(GameOver), typeof(RateUsDropDown), typeof(AnimationHandler));
+        var game = Obj("GamePlay", null, typeof(AudioSource), typeof(GamePlay), typeof(SubmitScore), typeof(GameOverScript), typeof(AnimationHandler));
         Set(game.GetComponent<GamePlay>(), "mClip", Clips("game_", 8));
         Set(game.GetComponent<SubmitScore>(), "_TextAsset", Resources.Load<TextAsset>("score/countries"));
         var alert = Obj("AlertDialogCanvas", null);
@@ -90,10 +90,11 @@ public static partial class Scenes
         var message = Obj("ShowMsgDialog", null);
         Texts("MessageDialogNoteTitle", message, 1);
         Texts("ShowMsgDialogText", message, 1);
-        var over = Obj("GameOverCanvas", null);
+        var over = Obj("GameOverCanvas", null, typeof(GameOver), typeof(RateUsDropDown));
+        Set(over.GetComponent<GameOver>(), "_GuiSkin", new GUISkin());
         Texts("GamePauseTitleMain", over, 1).tag = "GameOverPopUpTag";
         Texts("gameOverLocalPlayerName", over, 1).tag = "gameOverLocalPlayerNameTag";
-        foreach (var name in new[] { "gameOverLocalScore", "gameOverLocalCountry", "GlobalScoreTitleGameOver", "LocalScoreTitleGameOver" }) Texts(name, over, 1);
+        foreach (var name in new[] { "gameOverLocalScore", "gameOverLocalCountry", "GlobalScoreTitleGameOver", "LocalScoreTitleGameOver", "gameOverGlobalName", "gameOverGlobalCountry", "gameOverGlobalScore" }) Texts(name, over, 1);
         Obj("GameOverDialogFlagImage", over, typeof(Image));
         Obj("GameOverSoundTag", over, typeof(Image), typeof(Button)).tag = "GameOverSoundTag";
         var overImage = Obj("GameOverMsgCanvas", null, typeof(Animator), typeof(gameOverNotifier));
@@ -102,8 +103,7 @@ public static partial class Scenes
         var notice = Obj("ShowPickTopMostCanvas", null, typeof(Animator), typeof(AnimationCallbackHandler));
         Animate(notice, "animationCompletePickPencil", null);
         Texts("TopPopUpAlertText", notice, 1);
-        var best = Obj("BestScoreAlertMessage", null, typeof(Animator), typeof(AnimationCallbackHandler));
-        Animate(best, "animationCompleteGotBestScore", null);
+        Obj("BestScoreAlertMessage", null);
         RateUsDialog();
     }
 

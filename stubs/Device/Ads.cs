@@ -16,8 +16,9 @@ public class RequestElnonorAdsFull
     static RequestElnonorAdsFull mInstance;
     public static RequestElnonorAdsFull GetInstance() { return mInstance ?? (mInstance = new RequestElnonorAdsFull()); }
 
-    public void ShowBannerAds(bool aIsTop) { Engine.Print("ad: banner shown"); }
-    public void HideBannerAd() { Engine.Print("ad: banner hidden"); }
+    bool mBannerShown;
+    public void ShowBannerAds(bool aIsTop) { if (!mBannerShown) Engine.Print("ad: banner shown"); mBannerShown = true; }
+    public void HideBannerAd() { if (mBannerShown) Engine.Print("ad: banner hidden"); mBannerShown = false; }
     public bool IsAdLoaded() { return true; }
     public void ShowMobvistaWallApp() { Engine.Print("ad: more-apps wall shown"); }
     public void ShowInterstitial()
