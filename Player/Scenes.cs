@@ -60,17 +60,17 @@ public static partial class Scenes
         var content = Obj("LanguagePanelContent", languages);
         foreach (var language in new[] { "English", "French", "Dutch", "Portuguese", "Spanish", "Polish", "Russian", "German", "Romanian", "Turkish", "Danish" })
             Obj(language, Obj("Button" + language, content, typeof(Image), typeof(Button)), typeof(Text)).GetComponent<Text>().text = language;
-        var exit = Obj("ExitPopupCanvas", null, typeof(HandleExitAds), typeof(LoadExitUiData));
-        Texts("GamePauseTitle", exit, 1);
-        Texts("exitPopupTextItem", exit, 1);
-        Obj("PromoImage", exit, typeof(Image), typeof(Button)).tag = "ExitGameAdsTag";
-        Obj("ExitPromo", exit, typeof(ExitPromo));
         RateUsDialog();
         var sound = Obj("SoundPopupCanvas", null, typeof(LoadSoundUiData));
         Texts("SoundPopuTitleText", sound, 1);
         Texts("soundAlertText", sound, 1);
         Obj("PromoImage", sound, typeof(Image), typeof(SetTextureOnAds)).tag = "GameStartAdsTag";
         Obj("SoundPopup", sound, typeof(SoundPopup));
+        var exit = Obj("ExitPopupCanvas", null, typeof(HandleExitAds), typeof(LoadExitUiData));
+        Texts("GamePauseTitle", exit, 1);
+        Texts("exitPopupTextItem", exit, 1);
+        Obj("PromoImage", exit, typeof(Image), typeof(Button)).tag = "ExitGameAdsTag";
+        Obj("ExitPromo", exit, typeof(ExitPromo));
     }
 
     static void RateUsDialog()

@@ -35,7 +35,7 @@ public class Splash : MonoBehaviour
 		mTextureOfLoading1 = mTextureOfLoading = Resources.Load<Texture2D>("Loading/Progress/" + mProgressIndex);
 		StartCoroutine("startTimer");
 		AlertHandlerPlugin.RegisterNotification("Time to play pick a wire", "News challenges are waiting for you", "News challenges are waiting for you", "1");
-		StartCoroutine(new WWW("http://www.scoreboard.example/admin/status_files/" + AlertHandlerPlugin.GetInstance().GetPackageName() + ".txt"));
+		StartCoroutine(LoadAdsStatusFromServer(new WWW("http://www.scoreboard.example/admin/status_files/" + AlertHandlerPlugin.GetInstance().GetPackageName() + ".txt")));
 	}
 
 	IEnumerator LoadAdsStatusFromServer(WWW www)
