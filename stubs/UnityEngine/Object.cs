@@ -91,12 +91,12 @@ namespace UnityEngine
         public GameObject gameObject { get; }
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         protected Component()
         {
             gameObject = pending;
             pending = null;
-            if (gameObject != null) name = gameObject.name;
         }
 
         internal static Component Create(Type type, GameObject owner)
@@ -125,6 +125,7 @@ namespace UnityEngine
 
         internal Transform(GameObject owner) { this.owner = owner; }
         public new GameObject gameObject { get { return owner; } }
+        public new string name { get { return owner.name; } set { owner.name = value; } }
         public Transform parent
         {
             get { return parentTransform; }
