@@ -148,8 +148,9 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
         }
 
-        /// <summary>Sends a message to every script on the object, as Unity's SendMessage and animation events do.</summary>
-        public static bool SendMessage(GameObject go, string method, string arg)
+        /// <summary>Sends a message to every script on the object, as Unity's SendMessage and animation events do;
+        /// with firstOnly, to the first script that has the method, as a Button's onClick does.</summary>
+        public static bool SendMessage(GameObject go, string method, string arg, bool firstOnly = false)
         {
             bool found = false;
             foreach (var s in go.GetComponents<MonoBehaviour>())
@@ -161,6 +162,7 @@ namespace UnityEngine
                 var args = arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType) };
                 try { m.Invoke(s, args); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                if (firstOnly) break;
             }
             return found;
         }
