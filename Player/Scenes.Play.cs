@@ -112,7 +112,7 @@ public static partial class Scenes
         Camera();
         Set(Obj("ScoreScene", null, typeof(ScoreScene)).GetComponent<ScoreScene>(), "_guiSKin", new GUISkin());
         var view = Obj("ScoreViewCanvas", null, typeof(ElnonorScoreModuleHandler), typeof(ElnonorScoreTabHandler));
-        for (int i = 0; i < 4; i++) Obj("Tab" + i, view, typeof(Image), typeof(Button));
+        for (int i = 0; i < 4; i++) Obj("TabButton" + (i + 1), view, typeof(Image), typeof(Button));
         for (int i = 0; i < 10; i++)
         {
             var row = Obj("Panel" + i, view);

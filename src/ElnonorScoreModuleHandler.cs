@@ -13,10 +13,10 @@ public class ElnonorScoreModuleHandler : MonoBehaviour
 	public event GetListOfArray _mEventListOfArray;
 	
 	
-	public static string mGameCode =  "WIRE_NEW_L1";
-	public static string mGameCode2 = "WIRE_NEW_L2";
-	public static string mGameCode3 = "WIRE_NEW_L3";
-	public static string mGameCode4 = "WIRE_NEW_L4";
+	public static string mGameCode = "PENCIL_NEW_L1";
+	public static string mGameCode2 = "PENCIL_NEW_L2";
+	public static string mGameCode3 = "PENCIL_NEW_L3";
+	public static string mGameCode4 = "PENCIL_NEW_L4";
 	private static string mScoreLink = "http://www.scoreboard.example/score/TopTenScore.aspx?mode=1&ecount=10&order=desc&Gamecode=";
 	
 	void Start () 

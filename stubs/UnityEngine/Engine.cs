@@ -192,6 +192,7 @@ namespace UnityEngine
                 switch (top.Current)
                 {
                     case WaitForSeconds w: co.waitUntil = Time.time + w.seconds; return;
+                    case WWW _: co.waitUntil = Time.time; return; // a download is never done in the frame that yields it
                     case Coroutine inner: if (inner.done) continue; co.waitUntil = Time.time + FrameTime; return;
                     case IEnumerator nested: co.stack.Push(nested); continue;
                     default: return;
