@@ -119,7 +119,6 @@ public static partial class Scenes
             foreach (var part in new[] { "Name", "Country", "Score" }) Obj("Panel" + i + part, row, typeof(Text));
             Obj("Panel" + i + "Image", row, typeof(Image));
         }
-        Obj("Authentication", null, typeof(Elnonor_Authentication));
     }
 
     /// <summary>Four wire layouts, curved and plain: obj1..obj130 overlapping on a grid, obj130 on top.</summary>

@@ -15,6 +15,7 @@ public static partial class Scenes
         Engine.RegisterScene("GameOption", GameOption);
         Engine.RegisterScene("GamePlay", GamePlay);
         Engine.RegisterScene("GlobalScoreScene", GlobalScoreScene);
+        Engine.RegisterScene("Authentication", () => Obj("Authentication", null, typeof(Elnonor_Authentication)));
         RegisterPrefabs();
     }
 

@@ -21,6 +21,7 @@ public class Elnonor_Authentication : MonoBehaviour {
 	private string mCheck=string.Empty;
 	// Use this for initialization
 	void Start () {
+		isElnonorAuthentication=true;
 		FontScore = new GUIStyle();
 		FontScore.fontSize =(int)(25*Screen.width/480);
 

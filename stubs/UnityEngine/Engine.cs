@@ -102,7 +102,7 @@ namespace UnityEngine
             else if (o != null) o.destroyed = true;
         }
 
-        /// <summary>Runs one frame: lifecycle messages, coroutines, animators, OnGUI, then any scene change.</summary>
+        /// <summary>Runs one frame: lifecycle messages (FixedUpdate before Update, as in Unity), coroutines, animators, OnGUI, then any scene change.</summary>
         public static void Frame()
         {
             Time.time += FrameTime;
@@ -114,8 +114,8 @@ namespace UnityEngine
                 s.started = true;
                 if (Call(s, "Start") is IEnumerator routine) s.StartCoroutine(routine);
             }
-            foreach (var s in Scripts().Where(s => s.enabled && s.started && !s.destroyed)) Call(s, "Update");
             foreach (var s in Scripts().Where(s => s.enabled && s.started && !s.destroyed)) Call(s, "FixedUpdate");
+            foreach (var s in Scripts().Where(s => s.enabled && s.started && !s.destroyed)) Call(s, "Update");
             foreach (var co in coroutines.ToList())
             {
                 if (co.done) continue;
