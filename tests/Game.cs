@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the Player's scene table on fresh saved data, with the server stand-in on a free port of this machine.</summary>
+public static class Game
+{
+    static GameServer server;
+
+    public static string Start(string prefs = "")
+    {
+        if (server == null)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string data = Path.Combine(Path.GetDirectoryName(Resources.Folder), "stubs", "Server", "data");
+            server = new GameServer(port, data, Path.GetTempFileName());
+            Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+        }
+        // The once-a-launch flags start as a fresh launch has them.
+        SetTextureOnAds.mIsSoundPopupShown = true;
+        TextureLoader.mIsExecuteStart = false;
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, prefs);
+        Environment.SetEnvironmentVariable("PLAYER_PREFS", file);
+        var output = new StringWriter();
+        Engine.Out = output;
+        Scenes.Register();
+        Engine.Start();
+        Engine.Run(1);
+        return output + Run("wait 4");
+    }
+
+    /// <summary>Runs the commands and returns what they printed.</summary>
+    public static string Run(params string[] commands)
+    {
+        var output = new StringWriter();
+        Engine.Out = output;
+        foreach (var command in commands) Commands.Run(command.Contains("TOP") ? command.Replace("TOP", TopWire()) : command);
+        return output.ToString();
+    }
+
+    /// <summary>The screen point at the middle of the wire with the highest number, the one drawn on top.</summary>
+    static string TopWire()
+    {
+        var wires = Regex.Matches(Engine.Describe(), @"\(obj(\d+)\) at (\d+),(\d+) to (\d+),(\d+)");
+        var top = wires.OrderBy(m => int.Parse(m.Groups[1].Value)).LastOrDefault();
+        if (top == null) return "TOP";
+        int x = (int.Parse(top.Groups[2].Value) + int.Parse(top.Groups[4].Value)) / 2;
+        int y = (int.Parse(top.Groups[3].Value) + int.Parse(top.Groups[5].Value)) / 2;
+        return x + " " + y;
+    }
+
+    /// <summary>Plays level 1 of the given mode from the menu up to the first tap.</summary>
+    public static string PlayLevel(int mode)
+    {
+        return Run("send ButtonPlay LoadScene 2", "send GameModeAndLevel modeSelected " + mode, "send GameModeAndLevel ButtonClicked 1", "send GamePlay closeAlertDialog");
+    }
+}
