@@ -101,7 +101,7 @@ public static partial class Scenes
         Obj("gameOverMsgImageObject", overImage, typeof(Image));
         Texts("GameOverTextMsgCanvas", null, 1);
         var notice = Obj("ShowPickTopMostCanvas", null, typeof(Animator), typeof(AnimationCallbackHandler));
-        Animate(notice, "animationCompletePickPencil", null);
+        Animate(notice, "animationCompletePickPencil", null).length = 2;
         Texts("TopPopUpAlertText", notice, 1);
         Obj("BestScoreAlertMessage", null);
         RateUsDialog();

@@ -45,15 +45,16 @@ public static class Game
     {
         var output = new StringWriter();
         Engine.Out = output;
-        foreach (var command in commands) Commands.Run(command.Contains("TOP") ? command.Replace("TOP", TopWire()) : command);
+        foreach (var command in commands)
+            Commands.Run(command.EndsWith("TOP") ? "tap " + Wire(0) : command.EndsWith("BELOW") ? "tap " + Wire(1) : command);
         return output.ToString();
     }
 
-    /// <summary>The screen point at the middle of the wire with the highest number, the one drawn on top.</summary>
-    static string TopWire()
+    /// <summary>The screen point at the middle of a wire: depth 0 is the one with the highest number, drawn on top; 1 the one under it.</summary>
+    static string Wire(int depth)
     {
         var wires = Regex.Matches(Engine.Describe(), @"\(obj(\d+)\) at (\d+),(\d+) to (\d+),(\d+)");
-        var top = wires.OrderBy(m => int.Parse(m.Groups[1].Value)).LastOrDefault();
+        var top = wires.OrderByDescending(m => int.Parse(m.Groups[1].Value)).Skip(depth).FirstOrDefault();
         if (top == null) return "TOP";
         int x = (int.Parse(top.Groups[2].Value) + int.Parse(top.Groups[4].Value)) / 2;
         int y = (int.Parse(top.Groups[3].Value) + int.Parse(top.Groups[5].Value)) / 2;
