@@ -1,4 +1,5 @@
 // The start: the scene table's level selection, gameplay and scoreboard scenes, and the gameplay prefabs.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,22 +15,18 @@ public static partial class Scenes
         Camera();
         var panel = Obj("GameOptionScrollPanel", null);
         var levels = new Button[Levels.Length];
+        var locks = new Button[Levels.Length];
         for (int i = 0; i < Levels.Length; i++)
         {
             var level = Obj(Levels[i], panel, typeof(Image), typeof(Button), typeof(Animator), typeof(AnimationCallbackHandler));
             Animate(level, "animationComplete", "0").enabled = false;
             Obj(Levels[i] + "Text", level, typeof(Text));
-            Obj(Levels[i] + "Lock", level, typeof(Image), typeof(Button));
+            locks[i] = Obj(Levels[i] + "Lock", level, typeof(Image), typeof(Button)).GetComponent<Button>();
             levels[i] = level.GetComponent<Button>();
         }
         var old = Obj("LevelLocks", null, typeof(ButtonClicked)).GetComponent<ButtonClicked>();
-        old.mImageLock = new Button[7];
-        old.mImageNumber = new Image[7];
-        for (int i = 0; i < 7; i++)
-        {
-            old.mImageLock[i] = GameObject.Find(Levels[i] + "Lock").GetComponent<Button>();
-            old.mImageNumber[i] = GameObject.Find(Levels[i]).GetComponent<Image>();
-        }
+        old.mImageLock = locks[..7];
+        old.mImageNumber = levels[..7].Select(level => level.image).ToArray();
         old.mPromotionLock = old.mImageLock[0];
         old.mPromotionLock1 = old.mImageLock[4];
         var modes = Obj("ButtonPanelInOptionMenu", null);

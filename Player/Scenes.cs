@@ -22,8 +22,9 @@ public static partial class Scenes
     static void Splash()
     {
         var splash = Obj("Splash", null, typeof(Splash), typeof(LoadingScriptOnAdd), typeof(InitializeAddHandler), typeof(Loading), typeof(LoadingScreen));
-        Set(splash.GetComponent<LoadingScriptOnAdd>(), "_TextureBg", Resources.Load<Texture2D>("splash/Splash"));
-        Set(splash.GetComponent<LoadingScreen>(), "_TextureBg", Resources.Load<Texture2D>("splash/Splash"));
+        var background = Resources.Load<Texture2D>("splash/Splash");
+        Set(splash.GetComponent<LoadingScriptOnAdd>(), "_TextureBg", background);
+        Set(splash.GetComponent<LoadingScreen>(), "_TextureBg", background);
         var ads = Obj("ElnonorPopupAds", null, typeof(TextureLoader), typeof(LanguageLoader));
         ads.tag = "ElnonorPopupAdsTag";
         Obj("Advertisement", ads, typeof(Image));
@@ -98,7 +99,7 @@ public static partial class Scenes
 
     static Animator Animate(GameObject go, string eventName, string eventArg)
     {
-        var animator = go.GetComponent<Animator>() ?? go.AddComponent<Animator>();
+        var animator = go.GetComponent<Animator>();
         animator.eventName = eventName;
         animator.eventArg = eventArg;
         return animator;

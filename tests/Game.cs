@@ -55,7 +55,6 @@ public static class Game
     {
         var wires = Regex.Matches(Engine.Describe(), @"\(obj(\d+)\) at (\d+),(\d+) to (\d+),(\d+)");
         var top = wires.OrderByDescending(m => int.Parse(m.Groups[1].Value)).Skip(depth).FirstOrDefault();
-        if (top == null) return "TOP";
         int x = (int.Parse(top.Groups[2].Value) + int.Parse(top.Groups[4].Value)) / 2;
         int y = (int.Parse(top.Groups[3].Value) + int.Parse(top.Groups[5].Value)) / 2;
         return x + " " + y;
