@@ -21,19 +21,19 @@ public static partial class Scenes
             var level = Obj(Levels[i], panel, typeof(Image), typeof(Button), typeof(Animator), typeof(AnimationCallbackHandler));
             Animate(level, "animationComplete", "0").enabled = false;
             Obj(Levels[i] + "Text", level, typeof(Text));
-            locks[i] = Obj(Levels[i] + "Lock", level, typeof(Image), typeof(Button)).GetComponent<Button>();
+            if (i > 0) locks[i] = Obj(Levels[i] + "Lock", level, typeof(Image), typeof(Button)).GetComponent<Button>();
             levels[i] = level.GetComponent<Button>();
         }
         var old = Obj("LevelLocks", null, typeof(ButtonClicked)).GetComponent<ButtonClicked>();
-        old.mImageLock = locks[..7];
-        old.mImageNumber = levels[..7].Select(level => level.image).ToArray();
+        old.mImageLock = locks[1..8];
+        old.mImageNumber = levels[1..8].Select(level => level.image).ToArray();
         old.mPromotionLock = old.mImageLock[0];
         old.mPromotionLock1 = old.mImageLock[4];
         var modes = Obj("ButtonPanelInOptionMenu", null);
         foreach (var mode in new[] { "ModeClassic", "TimeMode", "ModeInfinity", "ModeColor" })
             Obj(mode + "Text", Obj(mode, modes, typeof(Image), typeof(Button)), typeof(Text));
         var handler = Obj("GameModeAndLevel", null, typeof(GameModeAndLevelHandler), typeof(GameOption)).GetComponent<GameModeAndLevelHandler>();
-        handler.mButtonOfLevels = levels;
+        handler.mButtonOfLevels = levels[1..];
         handler.mModeArray = modes.GetComponentsInChildren<Button>();
         Obj("TitleTextForOtherLang", null, typeof(Text));
         Obj("TitleTextImage", null, typeof(Image));
@@ -73,10 +73,9 @@ public static partial class Scenes
         Obj("OptionDialogText", alert, typeof(Text)).tag = "OptionDialogText";
         var pause = Obj("GamePauseCanvas", null);
         Texts("GamePauseTitleText", pause, 1);
-        Obj("InfinityLevelPanel", pause);
-        Obj("NonInfinityLevelPanel", pause);
+        Obj("SoundButton", Obj("InfinityLevelPanel", pause), typeof(Image), typeof(Button)).tag = "SoundButtonInfinityPause";
+        Obj("SoundButton", Obj("NonInfinityLevelPanel", pause), typeof(Image), typeof(Button)).tag = "SoundButtonNonInfinityPause";
         Obj("GamePauseImage", pause, typeof(Image), typeof(Button)).tag = "GamePauseImageTag";
-        Obj("SoundButton", pause, typeof(Image), typeof(Button)).tag = "SoundButtonOnOff";
         var submit = Obj("SubmitScoreDlg", null);
         Texts("SubmitScoreTitleText", submit, 1);
         Obj("EnterPlayerName", submit, typeof(InputField));
