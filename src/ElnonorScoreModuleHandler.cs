@@ -41,6 +41,7 @@ public class ElnonorScoreModuleHandler : MonoBehaviour
 
         } else {
 			Debug.Log("WWW Error: in respond in server " + www.error );
+			GetAllNameScoreAndCountry(null);
         }    
 
     }
@@ -55,6 +56,9 @@ public class ElnonorScoreModuleHandler : MonoBehaviour
 			return;
 		}
 		Debug.Log ("Score Screen" + str);
+		mName = new string[10];
+		mCountry = new string[10];
+		mScore = new string[10];
 		int i = 0;
 		int j = 0;
 		int k = 0;

@@ -132,6 +132,8 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 		mCountryArray.Clear();
 		mNameArray.Clear();
 		mScoreArray.Clear();
+		if (aNameArray == null)
+			return;
 		for (int i = 0; i < 10; i++) 
 		{
 			mCountryArray.Add(aCountryName[i]);
