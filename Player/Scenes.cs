@@ -43,7 +43,8 @@ public static partial class Scenes
     static void Menu()
     {
         var menu = Obj("MainMenu", null, typeof(MainMenuHandler), typeof(RateUsDropDown), typeof(AudioSource), typeof(menuSound));
-        Set(menu.GetComponent<menuSound>(), "_Sound", Clips("menu_", 1)[0]);
+        menu.GetComponent<AudioSource>().clip = Clips("menu_", 1)[0];
+        Set(menu.GetComponent<menuSound>(), "_Sound", menu.GetComponent<AudioSource>().clip);
         var canvas = Obj("MainCanvas", null);
         canvas.tag = "MainCanvasTag";
         foreach (var name in new[] { "ButtonPlay", "ButtonShare", "ButtonAbout", "ButtonHelp", "ButtonFacebook", "ButtonScore", "ButtonStore" })
@@ -53,7 +54,9 @@ public static partial class Scenes
         }
         Obj("SoundButton", canvas, typeof(Image), typeof(Button)).tag = "SoundButtonOnOff";
         Obj("LanguageSelector", canvas, typeof(Image), typeof(Button), typeof(setCountryFlag));
-        Obj("Image", Obj("buy_button", canvas, typeof(Button), typeof(HandleBuyButton)), typeof(Image));
+        var buy = Obj("buy_button", canvas, typeof(Button), typeof(HandleBuyButton), typeof(Animator));
+        Animate(buy, "changeSprite", "0");
+        Obj("Image", buy, typeof(Image));
         Obj("AboutCanvas", null).tag = "MainCanvasAbout";
         var help = Obj("HelpCanvas", null, typeof(HelpCanvasHandler));
         help.tag = "MainCanvasHelp";

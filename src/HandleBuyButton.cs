@@ -23,7 +23,7 @@ public class HandleBuyButton : MonoBehaviour
 
 	public void textureLoaded(Texture2D aTexture)
 	{
-		if (aTexture.width > 30) {
+		if (aTexture != null && aTexture.width > 30) {
 			mLoadedTexture = aTexture;
 		} else {
 			mLoadedTexture = Resources.Load("ElnonorAdsDialog/buy1", typeof(Texture2D)) as Texture2D;
