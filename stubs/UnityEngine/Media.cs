@@ -77,6 +77,7 @@ namespace UnityEngine
             if (elapsed < length) return;
             playing = false;
             if (eventName != null) Engine.SendMessage(gameObject, eventName, eventArg);
+            wasOn = enabled && gameObject.activeInHierarchy;
         }
     }
 
