@@ -45,6 +45,7 @@ public class JobTests
         Game.Start();
         string first = Game.Run("send MainMenu soundOnOrOffButton"), second = Game.Run("send MainMenu soundOnOrOffButton");
         Assert.True(first.Contains("sound: AudioPlayer_1 (loop)") != second.Contains("sound: AudioPlayer_1 (loop)"));
+        Assert.Contains("sound: menu_1", Game.Run("send PromoImage setSound 1", "send MainMenu PlaySound"));
     }
 
     [Fact]
@@ -72,11 +73,14 @@ public class JobTests
     public void TappingTheTopWireScoresAndTimeModeEndsWhenTimeIsOver()
     {
         Game.Start();
+        Game.Run("send PromoImage setSound 1");
         Game.PlayLevel(1);
         string screen = Game.Run("tap TOP", "screen");
         Assert.Contains("label \"00000002\"", screen);
         Assert.Contains("label \"01/20\"", screen);
-        Game.Run("key escape", "key escape");
+        Assert.Contains("text \"Game Pause\"", Game.Run("key escape", "screen"));
+        Assert.Contains("image Sound-On (SoundButton)", Game.Run("send GamePlay HandlePauseButtons 3", "screen"));
+        Game.Run("key escape");
         Game.PlayLevel(2);
         Assert.Contains("text \"Game Over\"", Game.Run("wait 40", "screen"));
     }
@@ -107,9 +111,11 @@ public class JobTests
     public void ScoreboardShowsEachModesTopScoresWithFlags()
     {
         Game.Start();
-        new WWW("http://www.scoreboard.example/score/TopTenScore.aspx?mode=1&ecount=10&order=desc&Gamecode=PENCIL_NEW_L4&Name=Bo&Country=Poland&Score=9");
-        string scoreboard = Game.Run("send ButtonScore ButtonClicked 0", "send ScoreViewCanvas OnTabClicked 3", "wait 2", "screen");
+        foreach (var score in new[] { "L4&Name=Bo&Country=Poland&Score=9", "L2&Name=Cy&Country=Peru&Score=8", "L2&Name=Di&Country=Chile&Score=7" })
+            new WWW("http://www.scoreboard.example/score/TopTenScore.aspx?mode=1&ecount=10&order=desc&Gamecode=PENCIL_NEW_" + score);
+        string scoreboard = Game.Run("send ButtonScore ButtonClicked 0", "send ScoreViewCanvas OnTabClicked 1", "send ScoreViewCanvas OnTabClicked 3", "wait 2", "screen");
         Assert.Contains("text \"Bo\" (Panel0Name)", scoreboard);
+        Assert.DoesNotContain("Panel1Name", scoreboard);
         Assert.Contains("image Poland.png (Panel0Image)", scoreboard);
     }
 
@@ -138,7 +144,7 @@ public class JobTests
     public void PromotionAndBuyButtonComeFromTheServerAndPaidCopiesHideTheButton()
     {
         Game.Start();
-        string screen = Game.Run("send buy_button changeSprite 0", "screen");
+        string screen = Game.Run("screen");
         Assert.Contains("image com.example.wordgame.png (Advertisement)", screen);
         Assert.Contains("image buy.png", screen);
         Assert.Contains("open url: market://details?id=com.example.tapgamefull", Game.Run("send buy_button openPage"));
@@ -146,6 +152,9 @@ public class JobTests
         paid.SetValue(null, true);
         try { Game.Start(); Assert.Null(GameObject.Find("buy_button")); }
         finally { paid.SetValue(null, false); }
+        System.Environment.SetEnvironmentVariable("GAME_PACKAGE", "com.example.other");
+        try { Game.Start(); Assert.Contains("image buy1", Game.Run("screen")); }
+        finally { System.Environment.SetEnvironmentVariable("GAME_PACKAGE", null); }
     }
 
     [Fact]

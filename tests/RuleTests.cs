@@ -22,8 +22,8 @@ public class PlayRuleTests
     {
         Game.Start("Coin\t900");
         Game.Run("send ButtonPlay LoadScene 2");
-        Assert.Null(GameObject.Find("normalLock"));
-        Assert.NotNull(GameObject.Find("mediumLock"));
+        Assert.Null(GameObject.Find("mediumLock"));
+        Assert.NotNull(GameObject.Find("hardLock"));
     }
 
     [Fact]
