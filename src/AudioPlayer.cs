@@ -26,6 +26,7 @@ public class AudioPlayer: MonoBehaviour {
 
 
 			GetComponent<AudioSource>().clip=_Sound[ai];
+			GetComponent<AudioSource>().loop=false;
 			GetComponent<AudioSource>().volume=1f;
 			GetComponent<AudioSource>().Play();
 		}

@@ -91,6 +91,7 @@ public class BannerLoad : MonoBehaviour
 				}
 			}
 			mPackageList.Clear();
+			mClickUrlList.Clear();
 			for (int i = 0; i < mTempPackage.Length; i++)
 			{
 				if (!AlertHandlerPlugin.GetInstance().IsPackageInstalled(mTempPackage[i])

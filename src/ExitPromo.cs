@@ -89,7 +89,7 @@ public class ExitPromo : MonoBehaviour
 	/// must be created first.
 	/// </summary>
 	void Start () {
-		AndroidJavaObject _getCountryId = new AndroidJavaObject("android.telephony.TelephonyManager");
+		AndroidJavaObject _getCountryId = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call<AndroidJavaObject>("getSystemService", "phone");
 		
 		// The network country ISO code replaces the "in" default.
 		CountryCode = _getCountryId.Call<string>("getNetworkCountryIso");
@@ -151,7 +151,7 @@ public class ExitPromo : MonoBehaviour
 		GameObject audioPlayerObject1 = GameObject.FindGameObjectWithTag ("AudioPlayer");
 		_AudioPlayer1 = audioPlayerObject1.GetComponent<AudioPlayer> ();
 		
-		// Setting the scene flag here is what turns on drawing and input in OnGUI and FixedUpdate.
+		// Setting the scene flag here is what turns on drawing and input in OnGUI and Update.
 		GameModel._GameScene = GameModel.GameScene.ExitScene;
 	}
 
@@ -223,7 +223,7 @@ public class ExitPromo : MonoBehaviour
 	/// <summary>
 	/// Input is handled only while the exit screen is the active scene.
 	/// </summary>
-	void FixedUpdate()
+	void Update()
 	{
 		if(GameModel._GameScene == GameModel.GameScene.ExitScene){
 			HandleDownloadTouch();

@@ -2136,7 +2136,6 @@ public class GamePlay : MonoBehaviour
         GameObject mImageObject = GameObject.FindGameObjectWithTag("GamePauseImageTag");
         Image mImage1 = mImageObject.GetComponent<Image>();
         TextureLoader mTexture = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>(); ;
-        GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().mTextureLoadEvent += new TextureLoader.TextureLoaded(refreshAdsDialog);
 
         Texture2D mTextureLogo = aTexture;
 

@@ -33,15 +33,13 @@ public class HandleExitAds : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call subscribes refreshAdsDialog once more, so the handler count grows with every load
-    /// event.
+    /// The load-event handler that Start subscribes once.
     /// </summary>
     public void refreshAdsDialog(Texture2D aTexture) 
     {
         GameObject lExitTexture = GameObject.FindGameObjectWithTag("ExitGameAdsTag");
         Image lExitImage = lExitTexture.GetComponent<Image>();
         TextureLoader lLoader = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
-        GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().mTextureLoadEvent += refreshAdsDialog;
         Texture2D backgroundtexture = aTexture;
         if (backgroundtexture == null)
         {

@@ -35,11 +35,9 @@ public class LayerSound : MonoBehaviour
 			Debug.Log("play sound in menu");
 
 			AudioSource audio = this.GetComponent<AudioSource>();
-			float lVolume = audio.volume;
 			audio.volume = aVolume;
 			audio.clip = _Sound[ai];
 			this.GetComponent<AudioSource>().Play();
-			audio.volume = lVolume;
 		}
 	}
 	

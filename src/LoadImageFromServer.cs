@@ -52,6 +52,7 @@ public class LoadImageFromServer {
 			_mTextureLoaderEvent (texture);
 			_mTextureLoaderEvent = null;
 		}
+		www.Dispose();
 		mMonoBehaviour.StopCoroutine("DownloadStaticTexture");
 	}
 }

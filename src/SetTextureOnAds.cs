@@ -86,9 +86,6 @@ public class SetTextureOnAds : MonoBehaviour
 			GameObject gameObject = GameObject.FindGameObjectWithTag("GameStartAdsTag");
 			Image component = gameObject.GetComponent<Image>();
 			TextureLoader component2 = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
-			// The handler subscribes itself again on every call, so each invocation adds one more
-			// subscription until reloadTexture clears the event.
-			GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().mTextureLoadEvent += new TextureLoader.TextureLoaded(this.refreshAdsDialog);
 			Texture2D elnonorAdvertisemetTexture = aTexture;
 			if (elnonorAdvertisemetTexture == null)
 			{
@@ -130,7 +127,7 @@ public class SetTextureOnAds : MonoBehaviour
 		this.soundOnOrOff();
 		GameObject gameObject2 = GameObject.FindGameObjectWithTag("SoundButtonOnOff");
 		Texture2D texture2D = null;
-		if (!GameModel._isSoundEnabled)
+		if (GameModel._isSoundEnabled)
 		{
 			texture2D = (Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D);
 		}

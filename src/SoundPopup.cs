@@ -54,7 +54,7 @@ public class SoundPopup : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				AndroidJavaObject gettelephony = new AndroidJavaObject ("android.telephony.TelephonyManager");
+				AndroidJavaObject gettelephony = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity").Call<AndroidJavaObject> ("getSystemService", "phone");
 				CountryCode = gettelephony.Call<string> ("getNetworkCountryIso");
 				AppName = ElnonorUtilityAndroid.GetGameName ();
 				AppName = AppName.Replace (" ", "_");
@@ -163,7 +163,7 @@ public class SoundPopup : MonoBehaviour
 				}
 		}
 
-		void FixedUpdate ()
+		void Update ()
 		{
 				if (GameModel._GameScene == GameModel.GameScene.SoundPopup) {
 						HandleDownloadTouch ();

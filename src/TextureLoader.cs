@@ -127,7 +127,7 @@ public class TextureLoader : MonoBehaviour
 			Texture2D texture2D = new Texture2D(400, 344, TextureFormat.ARGB32, false);
 			www.LoadImageIntoTexture(texture2D);
 			this.mLoadedTexture = texture2D;
-			if (GameObject.Find("Advertisement").activeSelf)
+			if (GameObject.Find("Advertisement") != null)
 			{
 				this.SetTextureOnGameObject("Advertisement");
 			}
@@ -174,9 +174,14 @@ public class TextureLoader : MonoBehaviour
 		{
 			return;
 		}
+		// With no promotion list, as on a full build or after a failed download, the texture stays.
+		if (this.mClickUrl == null || this.mClickUrl.Count == 0)
+		{
+			return;
+		}
 		try
 		{
-			// Clearing the event drops every handler that refreshAdsDialog added.
+			// Clearing the event drops the handlers that the dialogs subscribed.
 			this.mTextureLoadEvent = null;
 			this.mIndexOfAds++;
 			this.mLoadedTexture = null;

@@ -6,7 +6,7 @@ public class menuSound : MonoBehaviour
     private AudioClip _Sound;
     // Use this for initialization
     
-    public menuSound()
+    void Awake()
     {
         if (GameModel._isSoundEnabled)
         {

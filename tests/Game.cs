@@ -29,6 +29,7 @@ public static class Game
         // The once-a-launch flags start as a fresh launch has them.
         SetTextureOnAds.mIsSoundPopupShown = true;
         TextureLoader.mIsExecuteStart = false;
+        GameModel._GameScene = GameModel.GameScene.SoundPopup;
         string file = Path.GetTempFileName();
         File.WriteAllText(file, prefs);
         Environment.SetEnvironmentVariable("PLAYER_PREFS", file);

@@ -43,9 +43,12 @@ public class JobTests
     public void SoundButtonStartsAndStopsTheMusic()
     {
         Game.Start();
+        Assert.Contains("texture sound_text", Game.Run("screen"));
         string first = Game.Run("send MainMenu soundOnOrOffButton"), second = Game.Run("send MainMenu soundOnOrOffButton");
         Assert.True(first.Contains("sound: AudioPlayer_1 (loop)") != second.Contains("sound: AudioPlayer_1 (loop)"));
-        Assert.Contains("sound: menu_1", Game.Run("send PromoImage setSound 1", "send MainMenu PlaySound"));
+        string output = Game.Run("send PromoImage setSound 1", "send MainMenu PlaySound", "screen");
+        Assert.Contains("sound: menu_1", output);
+        Assert.Contains("image sound_on_0x569 (SoundButton)", output);
     }
 
     [Fact]
@@ -134,6 +137,7 @@ public class JobTests
         Game.Start();
         string screen = Game.Run("key escape", "screen");
         Assert.Contains("Do you want to exit?", screen);
+        Assert.Contains("texture exit", screen);
         Assert.Contains("open url: market://details?id=com.example.wordgame", Game.Run("send ExitPopupCanvas handleAdsClick"));
         Assert.DoesNotContain("Do you want to exit?", Game.Run("send ExitPopupCanvas cancelExit", "screen"));
         Game.Run("key escape", "send ExitPopupCanvas exitgame");

@@ -18,6 +18,8 @@ namespace android.app
         public content.pm.PackageManager getPackageManager() { return new content.pm.PackageManager(); }
         public string getPackageName() { return AlertHandlerPlugin.PackageName; }
         public void startActivity(content.Intent intent) { UnityEngine.Engine.Print("start activity: " + intent); }
+        /// <summary>The "phone" service is the telephony manager, which has no public constructor.</summary>
+        public object getSystemService(string name) { return name == "phone" ? new telephony.TelephonyManager() : null; }
     }
 }
 
@@ -66,6 +68,7 @@ namespace android.telephony
 {
     public class TelephonyManager
     {
+        internal TelephonyManager() { }
         /// <summary>The network's country, from the GAME_COUNTRY setting.</summary>
         public string getNetworkCountryIso() { return Environment.GetEnvironmentVariable("GAME_COUNTRY") ?? "us"; }
     }
