@@ -53,7 +53,7 @@ public class Animals : MonoBehaviour
 		counter++;
 		if(counter>10)
 		{
-			if(id<5)
+			if(id<6)
 			{
 				id++;
 			}

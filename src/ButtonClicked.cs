@@ -36,9 +36,9 @@ public class ButtonClicked : MonoBehaviour {
 		
 		FontLevel = new GUIStyle();
         FontLevel.fontSize = (25 * Screen.width/480);
-			// mTotalCoins is overwritten several times during Start; the coin thresholds below see
-			// this value, while DisableLockButton later reads the stored "Coin" value.
-			GameModel.mTotalCoins = 300000;
+			// The coin thresholds below see the stored "Coin" value, which DisableLockButton reads
+			// again.
+			GameModel.mTotalCoins = PlayerPrefs.GetInt("Coin", 0);
 
 		GameModel.mIsNotifiedRecord = false;
 
@@ -163,9 +163,6 @@ public class ButtonClicked : MonoBehaviour {
 		}catch{
         }
         DisableLockButton();
-        // This runs after DisableLockButton, so the stored coin count only decides the two locks
-        // hidden there.
-        GameModel.mTotalCoins = 90000;
 	}
 
     /// <summary>
@@ -437,7 +434,7 @@ public class ButtonClicked : MonoBehaviour {
 	}
 	/// <summary>
 	/// Shows the selected mode with its plain texture and the rest with the "p" variant. Does
-	/// nothing while a notification is pending, so the images can lag the stored mode.
+	/// nothing while a notification is pending.
 	/// </summary>
 	public void checkRadioButton()
 	{
@@ -477,9 +474,9 @@ public class ButtonClicked : MonoBehaviour {
 	}
 	  private void ModeButtonClicked(int aId) 
 	  { 
-		  // Mode changes are ignored while the mode-4 notification is active.
-		  if(mIsNotified)
-			return;
+		  // A mode press dismisses a pending notification, so the radio images follow the new mode.
+		  mIsNotified = false;
+		  mIsNotifiedText = false;
 			
 	  switch (aId) 
 	  {

@@ -169,8 +169,8 @@ public class GameModeAndLevelHandler : MonoBehaviour
             // scene loads.
             AnimationCallbackHandler.mAnimationEventHandler = null;
 
-            if (GameModel.mGameModeId == 5 || GameModel.mGameModeId == 7 || GameModel.mGameModeId == 8 || GameModel.mGameModeId == 9 ||
-                 GameModel.mGameModeId == 10 || GameModel.mGameModeId == 11 || GameModel.mGameModeId == 12)
+            // As below, mode 4 takes no level from medium (level 4) upward.
+            if (GameModel.mGameModeId == 4 && aLevel >= 4)
             {
                 OptionDialogPanel.mButtonEvent += cancelDialog;
                 OptionDialogPanel.ShowOptionPanelDlg(LanguageLoader.get_translation_by_key("level_does_not_supo_color"));

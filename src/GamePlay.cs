@@ -690,7 +690,7 @@ public class GamePlay : MonoBehaviour
     /// </summary>
     private System.Collections.IEnumerator startTimer()
     {
-        for (int i = 1; i <= mTargetTime; i++)
+        while (mTargetTime > 0)
         {
             yield return new WaitForSeconds(1);
             mTargetTime--;
@@ -1114,6 +1114,7 @@ public class GamePlay : MonoBehaviour
                         if (mBonusList[iTemp].mRect.y < -ScaleY(200))
                         {
                             mBonusList.RemoveAt(iTemp);
+                            iTemp--;
                         }
                     }
 
@@ -2075,6 +2076,7 @@ public class GamePlay : MonoBehaviour
         GameObject mImageObject = GameObject.FindGameObjectWithTag("GamePauseImageTag");
         Image mImage1 = mImageObject.GetComponent<Image>();
         TextureLoader mTexture = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>(); ;
+        mTexture.mTextureLoadEvent -= refreshAdsDialog;
         GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().mTextureLoadEvent += new TextureLoader.TextureLoaded(refreshAdsDialog);
 
         Texture2D mTextureLogo = mTexture.GetElnonorAdvertisemetTexture();
@@ -2455,7 +2457,7 @@ public class GamePlay : MonoBehaviour
 
             if (GameModel.mGameModeId % 2 == 0 && mIsTimeOver)
             {
-                mGameOverTextMsgCanvas.GetComponentInChildren<Text>().text = LanguageLoader.get_translation_by_key("game_pause");
+                mGameOverTextMsgCanvas.GetComponentInChildren<Text>().text = LanguageLoader.get_translation_by_key("time_over");
             }
             else
             {

@@ -58,7 +58,7 @@ public class OptionDialogPanel : MonoBehaviour
             mOptionDialog.SetActive(true);
             // GameObject.Find only sees active objects, so this check runs after the dialog is
             // activated. This method only hides the icon and never shows it again.
-            if (!UnityAdsManager.CanShowRewardedVideo())
+            if (!UnityAdsManager.CanShowRewardedVideo() && GameObject.Find("PlayVideoIcon") != null)
             {
                 GameObject.Find("PlayVideoIcon").SetActive(false);
             }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -59,6 +60,12 @@ public static class Game
         int x = (int.Parse(top.Groups[2].Value) + int.Parse(top.Groups[4].Value)) / 2;
         int y = (int.Parse(top.Groups[3].Value) + int.Parse(top.Groups[5].Value)) / 2;
         return x + " " + y;
+    }
+
+    /// <summary>Sets the billing stand-in to a paid or an unpaid copy.</summary>
+    public static void Paid(bool paid)
+    {
+        typeof(StartAdsHandler).GetField("mIsPaid", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, paid);
     }
 
     /// <summary>Plays level 1 of the given mode from the menu up to the first tap.</summary>

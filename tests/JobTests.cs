@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -56,11 +55,20 @@ public class JobTests
     {
         Game.Start("Coin\t900");
         Game.Run("send ButtonPlay LoadScene 2", "send GameModeAndLevel modeSelected 1");
+        Assert.True(GameObject.Find("hardLock").GetComponent<UnityEngine.UI.Image>().enabled);
         Assert.Contains("You need 1200 coins to unlock this level", Game.Run("send GameModeAndLevel ButtonClicked 5", "screen"));
         Game.Run("send OptionAlertDialog cancelOptionPanel", "send GameModeAndLevel modeSelected 4");
         Assert.Contains("This level does not support color mode", Game.Run("send GameModeAndLevel ButtonClicked 4", "screen"));
         Game.Run("send OptionAlertDialog cancelOptionPanel", "send GameModeAndLevel ButtonClicked 2");
         Assert.Equal("GamePlay", Engine.SceneName);
+        Game.Paid(true);
+        try
+        {
+            Game.Start("Coin\t900");
+            Game.Run("send ButtonPlay LoadScene 2", "send GameModeAndLevel modeSelected 4");
+            Assert.Contains("This level does not support color mode", Game.Run("send GameModeAndLevel ButtonClicked 4", "screen"));
+        }
+        finally { Game.Paid(false); }
     }
 
     [Fact]
@@ -152,10 +160,9 @@ public class JobTests
         Assert.Contains("image com.example.wordgame.png (Advertisement)", screen);
         Assert.Contains("image buy.png", screen);
         Assert.Contains("open url: market://details?id=com.example.tapgamefull", Game.Run("send buy_button openPage"));
-        var paid = typeof(StartAdsHandler).GetField("mIsPaid", BindingFlags.Static | BindingFlags.NonPublic);
-        paid.SetValue(null, true);
+        Game.Paid(true);
         try { Game.Start(); Assert.Null(GameObject.Find("buy_button")); }
-        finally { paid.SetValue(null, false); }
+        finally { Game.Paid(false); }
         System.Environment.SetEnvironmentVariable("GAME_PACKAGE", "com.example.other");
         try { Game.Start(); Assert.Contains("image buy1", Game.Run("screen")); }
         finally { System.Environment.SetEnvironmentVariable("GAME_PACKAGE", null); }
