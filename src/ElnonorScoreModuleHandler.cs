@@ -18,6 +18,7 @@ public class ElnonorScoreModuleHandler : MonoBehaviour
 	public static string mGameCode3 = "PENCIL_NEW_L3";
 	public static string mGameCode4 = "PENCIL_NEW_L4";
 	private static string mScoreLink = "http://www.scoreboard.example/score/TopTenScore.aspx?mode=1&ecount=10&order=desc&Gamecode=";
+	private WWW mLastRequest;
 	
 	void Start () 
 	{
@@ -26,13 +27,16 @@ public class ElnonorScoreModuleHandler : MonoBehaviour
 	
 	public void RequestScores(string aGameCode)
 	{
-		WWW www = new WWW(mScoreLink + aGameCode);
+		WWW www = mLastRequest = new WWW(mScoreLink + aGameCode);
 		StartCoroutine(WaitForRequest(www));
  	}
 	
 	private IEnumerator WaitForRequest(WWW www) {
         // Wait for download to complete
         yield return www;
+        // Only the reply to the latest request is shown; an earlier tab's late reply is dropped.
+        if (www != mLastRequest)
+            yield break;
         if (www.error == null) {
             string aResult = www.text;
 			Debug.Log("WWW Ok! get text from server: " + www.text );

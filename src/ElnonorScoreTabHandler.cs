@@ -45,6 +45,8 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 		
 		if(mCountryArray[mFlagCounter] == null || string.IsNullOrEmpty( mCountryArray[mFlagCounter].ToString()))
 		{
+			mFlagCounter++;
+			GetFlagfromServer();
 		}
         else
 		{
@@ -69,6 +71,7 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 			mFlagCounter++;
 			GetFlagfromServer();
 		}
+		www.Dispose();
 	}
 
     
@@ -113,6 +116,7 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 				GetFlagfromServer();
 			}
 	    }
+		www.Dispose();
 	}
 	
 	string RemoveSpace(string str)
@@ -229,6 +233,8 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 	
 	public void ButtonSelected(int aIndex)
 	{
+		if (aIndex >= mNameArray.Count)
+			return;
 		string score_save = "http://www.gamesite.example/score/TopTenScore.aspx?mode=1&ecount=10&order=desc&Gamecode=" + mSelectedGameCode;
 		index_code = aIndex;
 		score_save = score_save + "&Name=" + mNameArray[index_code] + "&Country=" + mCountryArray[index_code] + "&Score=" + mScoreArray[index_code];

@@ -171,6 +171,7 @@ public class GameOver : MonoBehaviour {
 
             case RATEUS_ID:
                 RateUsDropDown _RateUs = gameObject.GetComponent<RateUsDropDown>();
+                AlertHandlerPlugin._mRateUsDialogEvent -= rateUsDialogEvent;
                 AlertHandlerPlugin._mRateUsDialogEvent += new AlertHandlerPlugin.DialogOpenedDelegate(rateUsDialogEvent);
                 _RateUs.ShowRateUsDialogFromMenu();
                 break;
@@ -278,7 +279,8 @@ public class GameOver : MonoBehaviour {
         if (www.error == null)
         {
             string _Str = www.text;
-            // This lets Update start a new request if the score flag is raised again.
+            // The score flag is lowered too, so Update starts a new request only when it is raised again.
+            _isAllScoreGot = false;
             _isFlagGet = false;
             GetFlagTextureFromServer(_Str);
 
@@ -287,6 +289,7 @@ public class GameOver : MonoBehaviour {
         {
             Debug.Log("WWW Error: " + www.error);
         }
+        www.Dispose();
 
     }
     private void GetFlagTextureFromServer(string str)
@@ -305,6 +308,7 @@ public class GameOver : MonoBehaviour {
         {
             Debug.Log("WWW Error: " + www.error);
         }
+        www.Dispose();
 
     }
 
@@ -369,12 +373,12 @@ public class GameOver : MonoBehaviour {
                 _IsCountry = false;
                 i++;
             }
-            else if (!_IsName && !_IsCountry && (ch[i] != _Digit && ch[i] != '<' && ch[i + 1] != 'b' && ch[i + 2] != 'r' && ch[i + 3] != '/' && ch[i + 4] != '>'))
+            else if (!_IsName && !_IsCountry && (ch[i] != _Digit && ch[i] != '<'))
             {
                 temp = temp + ch[i];
                 i++;
             }
-            else if (ch[i] == '<' && ch[i + 1] == 'b' && ch[i + 2] == 'r' && ch[i + 3] == '/' && ch[i + 4] == '>')
+            else if (i + 4 < ch.Length && ch[i] == '<' && ch[i + 1] == 'b' && ch[i + 2] == 'r' && ch[i + 3] == '/' && ch[i + 4] == '>')
             {
                 _GlobalScore = temp;
                 temp = string.Empty;
@@ -382,6 +386,11 @@ public class GameOver : MonoBehaviour {
                 _IsCountry = false;
                 i = i + 5;
                 break;
+            }
+            else
+            {
+                // A further separator, or a '<' that starts no "<br/>", is skipped in the score.
+                i++;
             }
 
         }

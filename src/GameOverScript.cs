@@ -140,16 +140,19 @@ public class GameOverScript : MonoBehaviour {
 				isName = false;
 				isCountry = false;
 				TotalLength++;
-			} else if (!isName && !isCountry && arrCH [TotalLength] != c && arrCH [TotalLength] != '<' && arrCH [TotalLength+1] != 'b' && arrCH [TotalLength+2] != 'r' && arrCH [TotalLength+3] != '/' && arrCH [TotalLength+4] != '>') {
+			} else if (!isName && !isCountry && arrCH [TotalLength] != c && arrCH [TotalLength] != '<') {
 				tempStr += arrCH [TotalLength];
 				TotalLength++;
-			} else if (arrCH [TotalLength] == '<' && arrCH [TotalLength+1] == 'b' && arrCH [TotalLength+2] == 'r' && arrCH [TotalLength+3] == '/' && arrCH [TotalLength+4] == '>') {
+			} else if (TotalLength + 4 < arrCH.Length && arrCH [TotalLength] == '<' && arrCH [TotalLength+1] == 'b' && arrCH [TotalLength+2] == 'r' && arrCH [TotalLength+3] == '/' && arrCH [TotalLength+4] == '>') {
 				_GlobalScore=tempStr;
 				tempStr = string.Empty;
 				isName = true;
 				isCountry = false;
 				TotalLength += 5;
 				break;
+			} else {
+				// A further separator, or a '<' that starts no "<br/>", is skipped in the score.
+				TotalLength++;
 			}
 		}
 		// Fields not found in this reply keep their earlier values, and null ones are not written,
@@ -235,6 +238,7 @@ public class GameOverScript : MonoBehaviour {
 			text = www.text;
 			GetFlagTextureFromServer(text);
 		}
+		www.Dispose ();
 	}
 	private void GetFlagTextureFromServer(string str)
 	{
@@ -266,6 +270,7 @@ public class GameOverScript : MonoBehaviour {
 				
 			}
 		}
+		www.Dispose ();
 	}
 	// Update is called once per frame
 	void Update () {

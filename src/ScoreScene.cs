@@ -260,6 +260,7 @@ public class ScoreScene : MonoBehaviour
 				mName = new string[10];
 				mCountry = new string[10];
 				mScore = new string[10];
+				mFlagThumbnail = new Texture2D[10];
 					
 				_isAllScoreGot = false;
 				_isFlagGet = false;
@@ -273,6 +274,7 @@ public class ScoreScene : MonoBehaviour
 				mName = new string[10];
 				mCountry = new string[10];
 				mScore = new string[10];
+				mFlagThumbnail = new Texture2D[10];
 
 				mFlagIndex = 0;
 
@@ -288,6 +290,7 @@ public class ScoreScene : MonoBehaviour
 				mName = new string[10];
 				mCountry = new string[10];
 				mScore = new string[10];
+				mFlagThumbnail = new Texture2D[10];
 
 				mFlagIndex = 0;
 
@@ -303,6 +306,7 @@ public class ScoreScene : MonoBehaviour
 				mName = new string[10];
 				mCountry = new string[10];
 				mScore = new string[10];
+				mFlagThumbnail = new Texture2D[10];
 
 				mFlagIndex = 0;
 
@@ -376,7 +380,7 @@ public class ScoreScene : MonoBehaviour
 				}
 				
 				string mLocalName = FirstCharToUpper(_PlayerName);
-				mLocalName=maxString12(_PlayerName);
+				mLocalName=maxString12(mLocalName);
 				
 				GUI.Label(new Rect(ScaleX(70),ScaleY(630), ScaleX(200), ScaleY(60)),"<color=White>Name: "+ mLocalName + "</color>", FontScore);
 				GUI.Label(new Rect(ScaleX(70),ScaleY(668), ScaleX(200), ScaleY(60)),"<color=White>Best: "+ _BestScore + "</color>", FontScore);
@@ -511,7 +515,10 @@ public class ScoreScene : MonoBehaviour
 	
 	IEnumerator WaitForRequest(WWW www)
 	{
+		// Each mode choice makes new arrays, so a reply for an earlier mode is dropped.
+		string[] lName = mName;
 	    yield return www;
+		if (lName != mName) yield break;
 	
 	    // check for errors
 	    if (www.error == null)
@@ -653,7 +660,9 @@ public class ScoreScene : MonoBehaviour
 	/// </summary>
 	IEnumerator WaitForRequestFlagLink(WWW www)
 	{
+		string[] lCountry = mCountry;
 	    yield return www;
+		if (lCountry != mCountry) yield break;
 	
 	    // check for errors
 	    if (www.error == null)
@@ -677,7 +686,9 @@ public class ScoreScene : MonoBehaviour
 	
 	IEnumerator WaitForRequestFlagTexture(WWW www)
 	{
+		string[] lCountry = mCountry;
 	    yield return www;
+		if (lCountry != mCountry) yield break;
 	
 	    // check for errors
 	    if (www.error == null)
@@ -729,7 +740,7 @@ public class ScoreScene : MonoBehaviour
 
 	public string maxString12(string str){							
 		if(str.Length > 12){
-			return str.Substring(0, 13)+"..";	
+			return str.Substring(0, 12)+"..";	
 		}
 		else{
 			return str;

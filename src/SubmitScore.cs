@@ -67,14 +67,13 @@ public class SubmitScore : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		// Until a downloaded flag arrives, the shared flag is the thumbnail from Resources.
-		_TextureFlag = _TextureFlagThumb;
-
 		_ScreenWidth = Screen.width;
 		_ScreenHeight = Screen.height;
 	
 		// Must run before the popup rects below, which read the loaded texture sizes.
 		LoadTexture();
+		// Until a downloaded flag arrives, the shared flag is the thumbnail from Resources.
+		_TextureFlag = _TextureFlagThumb;
 
 		FontScore = new GUIStyle();
 		// Sizes follow screen width against a 480px base; at 960px wide this gives 50.
@@ -205,7 +204,7 @@ public class SubmitScore : MonoBehaviour
 			}else if(fFlag == 0){
 				_DevString = "Try again";
 				if (country == "other" || country == "Not Found" || country == "OTHER" || country == "Other") {
-					_AlertMessege = maxString12(RemoveSpaceAndOtherSymbol(FirstCharToUpper(mPlayerName))) + " has highest score " + score + ".\nNow its your turn :)";
+					_AlertMessege = maxString12(RemoveSpaceAndOtherSymbol(FirstCharToUpper(name))) + " has highest score " + score + ".\nNow its your turn :)";
 				} else {
 					_AlertMessege = "Hello! \n\n" + maxString12(RemoveSpaceAndOtherSymbol(FirstCharToUpper(mPlayerName)))
 						+ " ,\n" + RemoveSpaceAndOtherSymbol(FirstCharToUpper(name)) + " from " + RemoveSpaceAndOtherSymbol(country)
@@ -230,8 +229,8 @@ public class SubmitScore : MonoBehaviour
         // Cleared so startTimer waits for a fresh selection from the country list.
         mGotResponse = null;
 		StartCoroutine ("startTimer");
-		// Adds a handler on every call and never removes it, so repeated calls register
-		// countrySelected more than once.
+		// Removed first, so repeated calls register countrySelected once.
+		CountryListHandler._mEventCountryList -= countrySelected;
 		CountryListHandler._mEventCountryList += new CountryListHandler.selectedCountry (countrySelected);
 		CountryListHandler.GetInstance().showCountryList ();
     }
@@ -273,9 +272,9 @@ public class SubmitScore : MonoBehaviour
 	string maxString12(string str)
 	{
 		if (str.Length > 12) {
-			// Cuts to 13 characters plus "..", so a 14-character name becomes its first 13 and
+			// Cuts to 12 characters plus "..", so a 13-character name becomes its first 12 and
 			// "..".
-			return str.Substring (0, 13) + "..";
+			return str.Substring (0, 12) + "..";
 		}
 		return str;
 	}
@@ -317,9 +316,9 @@ public class SubmitScore : MonoBehaviour
 				StartCoroutine (WaitForRequest (www));
 			}
 		} else if(GameModel.mScore == 0){
-			LanguageLoader.get_translation_by_key(LanguageLoader.score_is_invalid);
+			AlertHandlerPlugin.GetInstance().showMsg(LanguageLoader.get_translation_by_key(LanguageLoader.score_is_invalid));
 		}else{
-			LanguageLoader.get_translation_by_key("try_again");
+			AlertHandlerPlugin.GetInstance().showMsg(LanguageLoader.get_translation_by_key("try_again"));
 		}
 	}
 
@@ -421,6 +420,7 @@ public class SubmitScore : MonoBehaviour
 			GetFlagTextureFromServer (MyresPonse);
 
 		}
+		www.Dispose();
 	}
 
     void GetFlagTextureFromServer(string str)
@@ -450,6 +450,7 @@ public class SubmitScore : MonoBehaviour
                 img.sprite = Sprite.Create(_TextureFlag, new Rect(0, 0, _TextureFlag.width, _TextureFlag.height), new Vector2(0.5f, 0.5f));
             }
         }
+        www.Dispose();
     }
 
 	void GetCountryNameFromSever()

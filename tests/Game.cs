@@ -4,6 +4,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -66,6 +68,20 @@ public static class Game
     public static void Paid(bool paid)
     {
         typeof(StartAdsHandler).GetField("mIsPaid", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, paid);
+    }
+
+    /// <summary>Runs the commands against a server that only counts the requests it gets (and answers none), and returns the count.</summary>
+    public static int CountRequests(params string[] commands)
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int count = 0;
+        _ = listener.AcceptTcpClientAsync().ContinueWith(accepted => Interlocked.Increment(ref count), TaskContinuationOptions.OnlyOnRanToCompletion);
+        string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+        try { Run(commands); }
+        finally { Environment.SetEnvironmentVariable("GAME_SERVER", server); listener.Stop(); }
+        return count;
     }
 
     /// <summary>Plays level 1 of the given mode from the menu up to the first tap.</summary>

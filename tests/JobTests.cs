@@ -104,6 +104,8 @@ public class JobTests
         string screen = Game.Run("tap TOP", "tap TOP", "tap TOP", "tap 1 799", "tap 1 799", "tap 1 799", "tap 1 799", "wait 2", "screen");
         Assert.Contains("Current Score : 6", screen);
         Assert.Contains("Local Best Score : 6", screen);
+        // The top scorer's flag was fetched once; nothing asks for it again.
+        Assert.Equal(0, Game.CountRequests("wait 1"));
         Assert.Contains("text \"Target\"", Game.Run("send GamePlay HandleGameOverDialog 2", "screen"));
     }
 
@@ -115,7 +117,9 @@ public class JobTests
         Game.Run("tap TOP", "key escape", "send GamePlay HandleGameOverDialog 4", "type EnterPlayerName ");
         Assert.Contains("message: Please enter player name", Game.Run("send GamePlay submitScore"));
         Game.Run("type EnterPlayerName Ada", "send GamePlay showCountries", "type Denmark");
-        Assert.Contains("Ada", Game.Run("send GamePlay submitScore", "screen"));
+        for (int i = 0; i < 10; i++)
+            new WWW("http://www.scoreboard.example/score/TopTenScore.aspx?mode=1&ecount=10&order=desc&Gamecode=PENCIL_NEW_L3&Name=Zed&Country=Other&Score=9");
+        Assert.Contains("Zed has highest score 9", Game.Run("send GamePlay submitScore", "screen"));
     }
 
     [Fact]

@@ -59,5 +59,10 @@ public class PlayRuleTests
         new GameObject("over").AddComponent<GameOverScript>().GetAllNameScoreAndCountry("Ada_L#New_Zealand#12<br/>Bo#Peru#7<br/>");
         Assert.Equal("Ada L", PlayerPrefs.GetString("globalName"));
         Assert.Equal("12", PlayerPrefs.GetString("globalScore"));
+        // A reply cut off before its closing "<br/>" keeps the earlier score.
+        new GameObject("over").AddComponent<GameOverScript>().GetAllNameScoreAndCountry("Bo#Peru#7");
+        Assert.Equal("Bo", PlayerPrefs.GetString("globalName"));
+        Assert.Equal("12", PlayerPrefs.GetString("globalScore"));
+        new GameObject("over").AddComponent<GameOver>().GetAllNameScoreAndCountry("Bo#Peru#7");
     }
 }
