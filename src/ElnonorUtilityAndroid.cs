@@ -141,7 +141,7 @@ public class ElnonorUtilityAndroid
 	{
 		if(!mIsProcessing) 
 		{
-			aMonoBehavior.StartCoroutine("ShareAppUrlHandler");
+			aMonoBehavior.StartCoroutine(ShareAppUrlHandler());
 		}
 	}
 
@@ -154,7 +154,7 @@ public class ElnonorUtilityAndroid
 	public static IEnumerator ShareAppUrlHandler()
 	{
 		string subject = "Game for You";
-		string body = "Hi! sharing you awesome game " + ElnonorUtilityAndroid.GetGameName() + ". https://market://details?id=" + ElnonorUtilityAndroid.GetPackageName();
+		string body = "Hi! sharing you awesome game " + ElnonorUtilityAndroid.GetGameName() + ". https://play.google.com/store/apps/details?id=" + ElnonorUtilityAndroid.GetPackageName();
 		mIsProcessing = true;
 		yield return new WaitForEndOfFrame();
 		// The editor has no Android activity to start the share from.

@@ -100,7 +100,10 @@ public class GuiButton
     /// <param name="buttonId">identity of button</param>
     public GuiButton(Texture2D normal, Texture2D pressed, Rect rect, int buttonId)
 	{
-        
+        _ButtonNormal = normal;
+        _ButtonPressed = pressed;
+        this.ButtonId = buttonId;
+        _RectButton = rect;
 	}
     /// <summary>
     /// Constructor for Instatiation Class MyButton
@@ -114,7 +117,10 @@ public class GuiButton
     /// <param name="buttonId">identity of button</param>
     public GuiButton(Texture2D normal, Texture2D pressed, float x, float y, float width, float height, int buttonId)
 	{
-        
+        _ButtonNormal = normal;
+        _ButtonPressed = pressed;
+        this.ButtonId = buttonId;
+        _RectButton = new Rect(ScaleX(x), ScaleY(y), ScaleX(width), ScaleY(height));
 	}
 
     public GuiButton(string normal, int buttonId)
@@ -163,7 +169,7 @@ public class GuiButton
     {
         _ButtonNormal = normal;
         this.ButtonId = buttonId;
-        _RectButton = new Rect();
+        _RectButton = new Rect(ScaleX(x), ScaleY(y), ScaleX(normal.width), normal.width == normal.height ? ScaleX(normal.width) : ScaleY(normal.height));
 	}
     public GuiButton(Texture2D normal, Rect rect, int buttonId)
     {
@@ -175,7 +181,7 @@ public class GuiButton
     {
         _ButtonNormal = normal;
         this.ButtonId = buttonId;
-        _RectButton = new Rect();
+        _RectButton = new Rect(ScaleX(x), ScaleY(y), ScaleX(width), ScaleY(height));
 	}
     public int ButtonState
     {
@@ -303,6 +309,7 @@ public class GuiButton
                     threeDecimal += str[i];
                 }
             }
+            return new Vector2(int.Parse(reverse(threeDecimal)),int.Parse(reverse(twoDecimal)));
         }
         catch(Exception)
         {

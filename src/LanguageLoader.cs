@@ -190,8 +190,8 @@ public class LanguageLoader : MonoBehaviour
 		TextAsset lAsset = Resources.Load("xml/lang_" + PlayerPrefs.GetString ("language_selected", "english")) as TextAsset;
 		mCurrentLanguage = "lang_" + PlayerPrefs.GetString ("language_selected", "english");
 		mData = lAsset.text;   
-		// += adds the handler again on every call, so each parse runs XmlParsingComplete once per
-		// load made so far.
+		// Removed first, so each parse runs XmlParsingComplete once.
+		XmlParser.GetInstanceForXmlLocalization().mParsingEvent -= XmlParsingComplete;
 		XmlParser.GetInstanceForXmlLocalization().mParsingEvent += XmlParsingComplete;
 		XmlParser.GetInstanceForXmlLocalization().startParsingFromData(mData);
 	

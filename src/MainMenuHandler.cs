@@ -41,8 +41,8 @@ public class MainMenuHandler : MonoBehaviour
     }
    
     /// <summary>
-    /// Returns true only when getLaunchIntentForPackage threw. False means startActivity was called
-    /// with the intent it returned.
+    /// Returns true when getLaunchIntentForPackage threw or found no launch intent. False means
+    /// startActivity was called with the intent it returned.
     /// </summary>
     public bool LaunchGame(string aPackageName)
     {
@@ -56,16 +56,17 @@ public class MainMenuHandler : MonoBehaviour
         AndroidJavaObject jo = null;
         try
         {
-            // A package with no launcher activity returns null rather than throwing, so jo can
-            // still be null past this point.
+            // A package with no launcher activity returns null rather than throwing; that counts as
+            // a failed launch too.
             jo = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", lPackageName);
+            lLaunchingStatus = jo == null;
         }
         catch (Exception e)
         {
             lLaunchingStatus = true;
         }
         
-        // The activity is started only when the intent lookup did not throw.
+        // The activity is started only when the intent lookup gave an intent.
         if (!lLaunchingStatus)
         {
             //Execute the launch activity

@@ -143,15 +143,16 @@ public class MainMenuOnCanvas : MonoBehaviour
 			//Create intent object
 		    AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");            
 			AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
-			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-			intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TITLE"), "Share Via");
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), body);
+			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND")).Dispose();
+			intentObject.Call<AndroidJavaObject>("setType", "text/plain").Dispose();
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TITLE"), "Share Via").Dispose();
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject).Dispose();
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), body).Dispose();
 			//Create jobject and start the activity
 			AndroidJavaClass UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"); 
 			AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject> ("currentActivity"); 
 			currentActivity.Call ("startActivity", intentObject); 
+			currentActivity.Dispose(); UnityPlayer.Dispose(); intentObject.Dispose(); intentClass.Dispose();
 		} 
     }
 }

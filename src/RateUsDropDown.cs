@@ -40,6 +40,8 @@ public class RateUsDropDown : MonoBehaviour
 		_mSmileyArray [4] = new GuiButton ("rateus/smilely5", 341, _mBackgroundRect.y + 121, BUTTON_SMILEY_5);
 		
 
+		if (mBlackTexture != null)
+			Destroy (mBlackTexture);
 		mBlackTexture = new Texture2D (10, 10);
 		for (int i = 0; i < 10; i++) {
 			for (int j=0; j<10; j++) {
@@ -116,6 +118,8 @@ public class RateUsDropDown : MonoBehaviour
 		_mSmileyArray [4] = new GuiButton ("rateus/smilely5", 341, _mBackgroundRect.y + 121, BUTTON_SMILEY_5);
 		
 		
+		if (mBlackTexture != null)
+			Destroy (mBlackTexture);
 		mBlackTexture = new Texture2D (10, 10);
 		for (int i = 0; i < 10; i++) {
 			for (int j=0; j<10; j++) {

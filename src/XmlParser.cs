@@ -64,6 +64,7 @@ public class XmlParser : MonoBehaviour
 		}
 		tagObject.Dispose ();
 		UtilityHandlerClass.Dispose ();
+		UtilityObject.Dispose ();
 		return tempTagArray;
 	}
 	
@@ -83,6 +84,7 @@ public class XmlParser : MonoBehaviour
 		}
 		tagObject.Dispose ();
 		UtilityHandlerClass.Dispose ();
+		UtilityObject.Dispose ();
 		return tempTagArray;
 		
 	}
