@@ -22,20 +22,19 @@ using UnityEngine;
 			}
 
 			transform.localScale = new Vector3 (1, 1, 1);
-			// size.x is width and size.y height, whatever the variable names say.
-			float worldScreenHeight =spriteRenderer[0].sprite.bounds.size.x;
-			float worldScreenWidth = spriteRenderer[0].sprite.bounds.size.y;
+			float spriteWidth =spriteRenderer[0].sprite.bounds.size.x;
+			float spriteHeight = spriteRenderer[0].sprite.bounds.size.y;
 
 			float cameraHeight = Camera.main.orthographicSize * 2.6f ;
 			float cameraWidth = cameraHeight /Screen.height * Screen.width;
 
 
 			Vector3 localScale = transform.localScale;
-			localScale.x = cameraWidth / worldScreenHeight;
+			localScale.x = cameraWidth / spriteWidth;
 			transform.localScale = localScale;
 	
 			Vector3 localScaleTemp = transform.localScale;
-			localScaleTemp.y = cameraHeight / worldScreenWidth;
+			localScaleTemp.y = cameraHeight / spriteHeight;
 			transform.localScale = localScaleTemp;
 		}
 	}

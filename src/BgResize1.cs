@@ -21,9 +21,8 @@ using UnityEngine;
 			}
 
 			transform.localScale = new Vector3 (1, 1, 1);
-			// Despite the names, size.x is the sprite width and size.y its height.
-			float worldScreenHeight =spriteRenderer[0].sprite.bounds.size.x;
-			float worldScreenWidth = spriteRenderer[0].sprite.bounds.size.y;
+			float spriteWidth =spriteRenderer[0].sprite.bounds.size.x;
+			float spriteHeight = spriteRenderer[0].sprite.bounds.size.y;
 
 			float cameraHeight = Camera.main.orthographicSize * 2;
 			// Width follows from the screen aspect; height 10 at 1920x1080 gives width about 17.8.
@@ -31,11 +30,11 @@ using UnityEngine;
 
 
 			Vector3 localScale = transform.localScale;
-			localScale.x = cameraWidth / worldScreenHeight;
+			localScale.x = cameraWidth / spriteWidth;
 			transform.localScale = localScale;
 	
 			Vector3 localScaleTemp = transform.localScale;
-			localScaleTemp.y = cameraHeight / worldScreenWidth;
+			localScaleTemp.y = cameraHeight / spriteHeight;
 			transform.localScale = localScaleTemp;
 		}
 	}

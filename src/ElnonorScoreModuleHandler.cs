@@ -70,52 +70,52 @@ public class ElnonorScoreModuleHandler : MonoBehaviour
 		bool isName = true;
 		bool isCountry = false;
 
-		char[] packets = str.ToCharArray ();
+		char[] chars = str.ToCharArray ();
 		char Delimiter = '#';
-		for (int lop = 0;lop < packets.Length;) {
+		for (int index = 0;index < chars.Length;) {
 	
-			if (packets [lop] != Delimiter && isName) {
-				if (packets [lop] == '_')
+			if (chars [index] != Delimiter && isName) {
+				if (chars [index] == '_')
 					tempString += ' ';
 				else
-					tempString += packets [lop];
-				lop++;
-			} else if (packets [lop] == Delimiter && isName) {
+					tempString += chars [index];
+				index++;
+			} else if (chars [index] == Delimiter && isName) {
 				if (i < mName.Length)
 					mName [i++] = tempString;
 				tempString = string.Empty;
 				isName = false;
 				isCountry = true;
-				lop++;
+				index++;
 			}
 
-			else if (packets [lop] != Delimiter && isCountry) {
-				if (packets [lop] == '_')
+			else if (chars [index] != Delimiter && isCountry) {
+				if (chars [index] == '_')
 					tempString += ' ';
 				else
-					tempString += packets [lop];
-				lop++;
-			} else if (packets [lop] == Delimiter && isCountry) {
+					tempString += chars [index];
+				index++;
+			} else if (chars [index] == Delimiter && isCountry) {
 				if (j < mCountry.Length)
 					mCountry [j++] = tempString;
 				tempString = string.Empty;
 				isName = false;
 				isCountry = false;
-				lop++;
+				index++;
 
 			}
 			else if (!isName && !isCountry) {
-				if (IsLineBreakAt (packets, lop)) {
+				if (IsLineBreakAt (chars, index)) {
 					if (k < mScore.Length)
 						mScore [k++] = tempString;
 					tempString = string.Empty;
 					isName = true;
 					isCountry = false;
-					lop = lop + 5;
+					index = index + 5;
 				} else {
-					if (packets [lop] != Delimiter && packets [lop] != '<')
-						tempString += packets [lop];
-					lop++;
+					if (chars [index] != Delimiter && chars [index] != '<')
+						tempString += chars [index];
+					index++;
 				}
 			}
 		}
@@ -124,9 +124,9 @@ public class ElnonorScoreModuleHandler : MonoBehaviour
 		}
 	}
 	
-	private static bool IsLineBreakAt (char[] packets, int lop)
+	private static bool IsLineBreakAt (char[] chars, int index)
 	{
-		return lop + 4 < packets.Length && packets [lop] == '<' && packets [lop + 1] == 'b' && packets [lop + 2] == 'r' && packets [lop + 3] == '/' && packets [lop + 4] == '>';
+		return index + 4 < chars.Length && chars [index] == '<' && chars [index + 1] == 'b' && chars [index + 2] == 'r' && chars [index + 3] == '/' && chars [index + 4] == '>';
 	}
 	
 	void Update () 

@@ -89,10 +89,10 @@ public class ExitPromo : MonoBehaviour
 	/// must be created first.
 	/// </summary>
 	void Start () {
-		AndroidJavaObject _getCountryId = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call<AndroidJavaObject>("getSystemService", "phone");
+		AndroidJavaObject telephonyManager = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call<AndroidJavaObject>("getSystemService", "phone");
 		
 		// The network country ISO code replaces the "in" default.
-		CountryCode = _getCountryId.Call<string>("getNetworkCountryIso");
+		CountryCode = telephonyManager.Call<string>("getNetworkCountryIso");
 		
 		AppName = AlertHandlerPlugin.GetInstance ().GetPackageName ();
 		AppName = AppName.Replace (" ", "_");

@@ -328,12 +328,12 @@ public class GameOver : MonoBehaviour {
 
         bool _IsName = true;
         bool _IsCountry = false;
-        char _Digit = '#';
+        char _Separator = '#';
 
         int i = 0;
         while (i < ch.Length)
         {
-            if ((ch[i] != _Digit) && _IsName)
+            if ((ch[i] != _Separator) && _IsName)
             {
                 if (ch[i] == '_')
                 {
@@ -345,7 +345,7 @@ public class GameOver : MonoBehaviour {
                 }
                 i++;
             }
-            else if (ch[i] == _Digit && _IsName)
+            else if (ch[i] == _Separator && _IsName)
             {
                 _GlobalName = temp;
                 temp = string.Empty;
@@ -353,7 +353,7 @@ public class GameOver : MonoBehaviour {
                 _IsCountry = true;
                 i++;
             }
-            else if ((ch[i] != _Digit) && _IsCountry)
+            else if ((ch[i] != _Separator) && _IsCountry)
             {
                 if (ch[i] == '_')
                 {
@@ -365,7 +365,7 @@ public class GameOver : MonoBehaviour {
                 }
                 i++;
             }
-            else if (ch[i] == _Digit && _IsCountry)
+            else if (ch[i] == _Separator && _IsCountry)
             {
                 _GlobalCountry = temp;
                 temp = string.Empty;
@@ -373,7 +373,7 @@ public class GameOver : MonoBehaviour {
                 _IsCountry = false;
                 i++;
             }
-            else if (!_IsName && !_IsCountry && (ch[i] != _Digit && ch[i] != '<'))
+            else if (!_IsName && !_IsCountry && (ch[i] != _Separator && ch[i] != '<'))
             {
                 temp = temp + ch[i];
                 i++;

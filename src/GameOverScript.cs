@@ -33,11 +33,10 @@ public class GameOverScript : MonoBehaviour {
 
 		UnityEngine.GameObject mScoreDataObject = null;
 
-		// Despite its name this holds the player's name, "Not Given" when none was saved.
-		string score=PlayerPrefs.GetString("PlayerName", "Not Given");
+		string playerName=PlayerPrefs.GetString("PlayerName", "Not Given");
 
 		mScoreDataObject= GameObject.FindGameObjectWithTag("gameOverLocalPlayerNameTag");
-		mScoreDataObject.GetComponent<Text>().text= LanguageLoader.get_translation_by_key("name")+" : "+score;
+		mScoreDataObject.GetComponent<Text>().text= LanguageLoader.get_translation_by_key("name")+" : "+playerName;
 
 		mScoreDataObject= GameObject.Find("gameOverLocalScore");
 		// Score keys join the mode id before "Score", but the best score puts "mode_top_score"
@@ -104,55 +103,55 @@ public class GameOverScript : MonoBehaviour {
 			return;
 		char[] arrCH = str.ToCharArray ();
 		
-		int TotalLength = 0;
+		int index = 0;
 		string tempStr = string.Empty;
 		bool isName = true;
 		bool isCountry = false;
 		
-		char c = '#';
+		char separator = '#';
 		
 		// Parses "name#country#score<br/>", turning '_' into a space in the name and country; a
 		// reply with no '#' leaves every field unset.
-		while (TotalLength < arrCH.Length) {
-			if (arrCH [TotalLength] != c && isName) {
-				if (arrCH [TotalLength] == '_')
+		while (index < arrCH.Length) {
+			if (arrCH [index] != separator && isName) {
+				if (arrCH [index] == '_')
 					tempStr += ' ';
 				else
-					tempStr += arrCH [TotalLength];
+					tempStr += arrCH [index];
 				
-				TotalLength++;
-			} else if (arrCH [TotalLength] == c && isName) {
+				index++;
+			} else if (arrCH [index] == separator && isName) {
 				_GlobalName=tempStr;
 				tempStr = string.Empty;
 				isName = false;
 				isCountry = true;
-				TotalLength++;
-			} else if (arrCH [TotalLength] != c && isCountry) {
-				if (arrCH [TotalLength] == '_')
+				index++;
+			} else if (arrCH [index] != separator && isCountry) {
+				if (arrCH [index] == '_')
 					tempStr += ' ';
 				else
-					tempStr += arrCH [TotalLength];
+					tempStr += arrCH [index];
 				
-				TotalLength++;
-			} else if (arrCH [TotalLength] == c && isCountry) {
+				index++;
+			} else if (arrCH [index] == separator && isCountry) {
 				_GlobalCountry=tempStr;
 				tempStr = string.Empty;
 				isName = false;
 				isCountry = false;
-				TotalLength++;
-			} else if (!isName && !isCountry && arrCH [TotalLength] != c && arrCH [TotalLength] != '<') {
-				tempStr += arrCH [TotalLength];
-				TotalLength++;
-			} else if (TotalLength + 4 < arrCH.Length && arrCH [TotalLength] == '<' && arrCH [TotalLength+1] == 'b' && arrCH [TotalLength+2] == 'r' && arrCH [TotalLength+3] == '/' && arrCH [TotalLength+4] == '>') {
+				index++;
+			} else if (!isName && !isCountry && arrCH [index] != separator && arrCH [index] != '<') {
+				tempStr += arrCH [index];
+				index++;
+			} else if (index + 4 < arrCH.Length && arrCH [index] == '<' && arrCH [index+1] == 'b' && arrCH [index+2] == 'r' && arrCH [index+3] == '/' && arrCH [index+4] == '>') {
 				_GlobalScore=tempStr;
 				tempStr = string.Empty;
 				isName = true;
 				isCountry = false;
-				TotalLength += 5;
+				index += 5;
 				break;
 			} else {
 				// A further separator, or a '<' that starts no "<br/>", is skipped in the score.
-				TotalLength++;
+				index++;
 			}
 		}
 		// Fields not found in this reply keep their earlier values, and null ones are not written,

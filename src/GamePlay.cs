@@ -1084,7 +1084,7 @@ public class GamePlay : MonoBehaviour
                                     mObject.GetComponentInChildren<Animator>().enabled = true;
                                 }
                             }
-                            catch (Exception e100)
+                            catch (Exception e)
                             {
                             }
                         }
@@ -2075,11 +2075,11 @@ public class GamePlay : MonoBehaviour
         mPauseDialogCanvas.SetActive(true);
         GameObject mImageObject = GameObject.FindGameObjectWithTag("GamePauseImageTag");
         Image mImage1 = mImageObject.GetComponent<Image>();
-        TextureLoader mTexture = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>(); ;
-        mTexture.mTextureLoadEvent -= refreshAdsDialog;
+        TextureLoader lLoader = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
+        lLoader.mTextureLoadEvent -= refreshAdsDialog;
         GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().mTextureLoadEvent += new TextureLoader.TextureLoaded(refreshAdsDialog);
 
-        Texture2D mTextureLogo = mTexture.GetElnonorAdvertisemetTexture();
+        Texture2D mTextureLogo = lLoader.GetElnonorAdvertisemetTexture();
 
         if (mTextureLogo == null)
         {
@@ -2137,7 +2137,6 @@ public class GamePlay : MonoBehaviour
     {
         GameObject mImageObject = GameObject.FindGameObjectWithTag("GamePauseImageTag");
         Image mImage1 = mImageObject.GetComponent<Image>();
-        TextureLoader mTexture = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>(); ;
 
         Texture2D mTextureLogo = aTexture;
 

@@ -6,9 +6,9 @@ using System.Collections;
 /// </summary>
 public class LoadTextFromServer
 {
-	public delegate void TextureLoaderDelegate(string aData);
-	public event TextureLoaderDelegate _mTextLoaderEvent;
-	public event TextureLoaderDelegate _mTextLoaderEvent2;
+	public delegate void TextLoaderDelegate(string aData);
+	public event TextLoaderDelegate _mTextLoaderEvent;
+	public event TextLoaderDelegate _mTextLoaderEvent2;
 	public MonoBehaviour mMonoBehaviour;
 	private bool mGetFailureCallback = true;
 	void Start ()

@@ -46,44 +46,44 @@ public class MainMenuHandler : MonoBehaviour
     /// </summary>
     public bool LaunchGame(string aPackageName)
     {
-        bool lLaunchingStatus = false;
+        bool lLaunchFailed = false;
         string lPackageName = aPackageName;
         //Create jclass object and get the package manager using currentActivity
         AndroidJavaClass UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"); 
         AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject> ("currentActivity"); 
         AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager"); 
         //Create jobject of the package
-        AndroidJavaObject jo = null;
+        AndroidJavaObject lLaunchIntent = null;
         try
         {
             // A package with no launcher activity returns null rather than throwing; that counts as
             // a failed launch too.
-            jo = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", lPackageName);
-            lLaunchingStatus = jo == null;
+            lLaunchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", lPackageName);
+            lLaunchFailed = lLaunchIntent == null;
         }
         catch (Exception e)
         {
-            lLaunchingStatus = true;
+            lLaunchFailed = true;
         }
         
         // The activity is started only when the intent lookup gave an intent.
-        if (!lLaunchingStatus)
+        if (!lLaunchFailed)
         {
             //Execute the launch activity
-            currentActivity.Call("startActivity", jo);
+            currentActivity.Call("startActivity", lLaunchIntent);
         }
         //dispose all launch variables
         UnityPlayer.Dispose();
-        // Every Java reference created above is disposed on both paths. jo is disposed only when
-        // the lookup produced one.
+        // Every Java reference created above is disposed on both paths. lLaunchIntent is disposed
+        // only when the lookup produced one.
         currentActivity.Dispose();
         packageManager.Dispose();
-        if (jo != null)
+        if (lLaunchIntent != null)
         {
-            jo.Dispose();
+            lLaunchIntent.Dispose();
         }
 
-        return lLaunchingStatus;
+        return lLaunchFailed;
     }
    
     /// <summary>

@@ -411,17 +411,17 @@ public class ScoreScene : MonoBehaviour
 						float mTextDisp = (mThumbnailHeight - ScaleY(10))/4;
 						
 						yOffSet+=mTextDisp;
-						Vector2 mSizoe = FontScore.CalcSize(new GUIContent(FirstCharToUpper(mName[i])));
+						Vector2 mSize = FontScore.CalcSize(new GUIContent(FirstCharToUpper(mName[i])));
 						GUI.Label(new Rect(xPos , yOffSet, ScaleX(200), ScaleY(60)),"<color=White>"+ FirstCharToUpper(mName[i]) + "</color>",FontScore);
-						yOffSet+= ScaleY(1) + mSizoe.y;
+						yOffSet+= ScaleY(1) + mSize.y;
 						
-						mSizoe = FontScore.CalcSize(new GUIContent(FirstCharToUpper(mCountry[i])));
+						mSize = FontScore.CalcSize(new GUIContent(FirstCharToUpper(mCountry[i])));
 						GUI.Label(new Rect(xPos, yOffSet, ScaleX(200), ScaleY(60)),"<color=White>"+ FirstCharToUpper(mCountry[i]) + "</color>", FontScore);
-						yOffSet+=ScaleY(1) + mSizoe.y;
+						yOffSet+=ScaleY(1) + mSize.y;
 						
-						mSizoe = FontScore.CalcSize(new GUIContent(mScore[i]));
+						mSize = FontScore.CalcSize(new GUIContent(mScore[i]));
 						GUI.Label(new Rect(xPos, yOffSet, ScaleX(200), ScaleY(60)),"<color=White>"+ mScore[i] + "</color>",FontScore);
-						yOffSet+=mSizoe.y;
+						yOffSet+=mSize.y;
 						
 						GUI.Label(new Rect(0, yOffSet, _ScreenWidth, ScaleY(60)),"<color=White>_______________________________________________________________</color>",FontScore);
 
@@ -551,7 +551,7 @@ public class ScoreScene : MonoBehaviour
 		int nCounter = 0,sCounter = 0,cCounter = 0;
 		string m_str  = string.Empty;
 		bool isWriteName = true;
-		bool isWriteCount = false;
+		bool isWriteCountry = false;
 		char mSeperator = '#';
 		for(int i = 0; i < charArray.Length; i++)
 		{
@@ -572,9 +572,9 @@ public class ScoreScene : MonoBehaviour
 				}
 				m_str = string.Empty;
 				isWriteName = false;
-				isWriteCount = true;
+				isWriteCountry = true;
 			}
-			else if(charArray[i] != mSeperator && isWriteCount)
+			else if(charArray[i] != mSeperator && isWriteCountry)
 			{
 				if(charArray[i] == '_')
 				{
@@ -584,7 +584,7 @@ public class ScoreScene : MonoBehaviour
 					m_str += charArray[i];
 				
 			}
-			else if(charArray[i] == mSeperator && isWriteCount)
+			else if(charArray[i] == mSeperator && isWriteCountry)
 			{
 				if(cCounter < mCountry.Length)
 				{
@@ -592,9 +592,9 @@ public class ScoreScene : MonoBehaviour
 				}
 				m_str = string.Empty;
 				isWriteName = false;
-				isWriteCount = false;
+				isWriteCountry = false;
 			}
-			else if(!isWriteName && !isWriteCount && charArray[i] != mSeperator && charArray[i] != '<' && CharAt(charArray, i + 1) != 'b' && CharAt(charArray, i + 2) != 'r' && CharAt(charArray, i + 3) != '/'&& CharAt(charArray, i + 4) != '>')
+			else if(!isWriteName && !isWriteCountry && charArray[i] != mSeperator && charArray[i] != '<' && CharAt(charArray, i + 1) != 'b' && CharAt(charArray, i + 2) != 'r' && CharAt(charArray, i + 3) != '/'&& CharAt(charArray, i + 4) != '>')
 			{
 				// Score characters are collected until the lookahead sees "<br/>". CharAt returns
 				// '\0' past the end, so the lookahead never reads outside the array.
@@ -609,7 +609,7 @@ public class ScoreScene : MonoBehaviour
 				}
 				m_str = string.Empty;
 				isWriteName = true;
-				isWriteCount = false;
+				isWriteCountry = false;
 				// Skips the rest of "<br/>"; the loop's own increment moves past the '>'.
 				i+=4;
 			}

@@ -22,19 +22,19 @@ public class SetTextureOnAds : MonoBehaviour
 
 	private void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("GameStartAdsTag");
+		GameObject promoImageObject = GameObject.FindGameObjectWithTag("GameStartAdsTag");
 		// Kept so that GetGameObjectName can later point the loader at this object by name.
-		SetTextureOnAds.mCurrentGameObject = base.gameObject;
-		Image component = gameObject.GetComponent<Image>();
-		TextureLoader component2 = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
-		Texture2D elnonorAdvertisemetTexture = component2.GetElnonorAdvertisemetTexture();
+		SetTextureOnAds.mCurrentGameObject = gameObject;
+		Image promoImage = promoImageObject.GetComponent<Image>();
+		TextureLoader loader = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
+		Texture2D promoTexture = loader.GetElnonorAdvertisemetTexture();
 		// The loader holds null while a download is pending, so the bundled promo3 image is shown
 		// until it arrives.
-		if (elnonorAdvertisemetTexture == null)
+		if (promoTexture == null)
 		{
-			elnonorAdvertisemetTexture = (Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D);
+			promoTexture = (Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D);
 		}
-		component.sprite = Sprite.Create(elnonorAdvertisemetTexture, new Rect(0f, 0f, (float)elnonorAdvertisemetTexture.width, (float)elnonorAdvertisemetTexture.height), new Vector2(0.5f, 0.5f));
+		promoImage.sprite = Sprite.Create(promoTexture, new Rect(0f, 0f, (float)promoTexture.width, (float)promoTexture.height), new Vector2(0.5f, 0.5f));
 		// Cached statically after the first lookup. GameObject.Find skips inactive objects, and
 		// both canvases are deactivated just below, so a second lookup would fail.
 		if (SetTextureOnAds.mExitAdsHandler == null)
@@ -56,23 +56,23 @@ public class SetTextureOnAds : MonoBehaviour
 		if (SetTextureOnAds.mIsSoundPopupShown)
 		{
 			SetTextureOnAds.mIsSoundPopupShown = false;
-			GameObject gameObject2 = GameObject.Find("SoundPopupCanvas");
-			gameObject2.SetActive(true);
+			GameObject soundPopupCanvas = GameObject.Find("SoundPopupCanvas");
+			soundPopupCanvas.SetActive(true);
 			// A texture that finishes downloading after this Start calls refreshAdsDialog to
 			// replace the fallback image.
 			GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().mTextureLoadEvent += new TextureLoader.TextureLoaded(this.refreshAdsDialog);
 		}
 		else
 		{
-			GameObject gameObject3 = GameObject.Find("SoundPopupCanvas");
-			gameObject3.SetActive(false);
+			GameObject soundPopupCanvas = GameObject.Find("SoundPopupCanvas");
+			soundPopupCanvas.SetActive(false);
 		}
 	}
 
 	public static void GetGameObjectName()
 	{
-		TextureLoader component = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
-		component.SetTextureOnGameObject(SetTextureOnAds.mCurrentGameObject.name);
+		TextureLoader loader = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
+		loader.SetTextureOnGameObject(SetTextureOnAds.mCurrentGameObject.name);
 	}
 
 	/// <summary>
@@ -83,15 +83,15 @@ public class SetTextureOnAds : MonoBehaviour
 	{
 		try
 		{
-			GameObject gameObject = GameObject.FindGameObjectWithTag("GameStartAdsTag");
-			Image component = gameObject.GetComponent<Image>();
-			TextureLoader component2 = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
-			Texture2D elnonorAdvertisemetTexture = aTexture;
-			if (elnonorAdvertisemetTexture == null)
+			GameObject promoImageObject = GameObject.FindGameObjectWithTag("GameStartAdsTag");
+			Image promoImage = promoImageObject.GetComponent<Image>();
+			TextureLoader loader = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
+			Texture2D promoTexture = aTexture;
+			if (promoTexture == null)
 			{
-				elnonorAdvertisemetTexture = (Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D);
+				promoTexture = (Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D);
 			}
-			component.sprite = Sprite.Create(elnonorAdvertisemetTexture, new Rect(0f, 0f, (float)elnonorAdvertisemetTexture.width, (float)elnonorAdvertisemetTexture.height), new Vector2(0.5f, 0.5f));
+			promoImage.sprite = Sprite.Create(promoTexture, new Rect(0f, 0f, (float)promoTexture.width, (float)promoTexture.height), new Vector2(0.5f, 0.5f));
 		}
 		catch (Exception)
 		{
@@ -109,8 +109,8 @@ public class SetTextureOnAds : MonoBehaviour
 	{
 		// Starts fetching the next promotion image so the popup can show it next time.
 		GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().reloadTexture();
-		GameObject gameObject = GameObject.Find("SoundPopupCanvas");
-		gameObject.SetActive(false);
+		GameObject soundPopupCanvas = GameObject.Find("SoundPopupCanvas");
+		soundPopupCanvas.SetActive(false);
 		if (aSoundStatus == 1)
 		{
 			GameModel._isSoundEnabled = true;
@@ -125,20 +125,20 @@ public class SetTextureOnAds : MonoBehaviour
 		MainMenuOnCanvas.mMainMenuGameObject.SetActive(true);
 		GameModel._isSoundEnabled = !GameModel._isSoundEnabled;
 		this.soundOnOrOff();
-		GameObject gameObject2 = GameObject.FindGameObjectWithTag("SoundButtonOnOff");
-		Texture2D texture2D = null;
+		GameObject soundButton = GameObject.FindGameObjectWithTag("SoundButtonOnOff");
+		Texture2D soundTexture = null;
 		if (GameModel._isSoundEnabled)
 		{
-			texture2D = (Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D);
+			soundTexture = (Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D);
 		}
 		else
 		{
-			texture2D = (Resources.Load("mainMenu/sound_off_0x569", typeof(Texture2D)) as Texture2D);
+			soundTexture = (Resources.Load("mainMenu/sound_off_0x569", typeof(Texture2D)) as Texture2D);
 		}
-		Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
-		if (gameObject2 != null)
+		Sprite sprite = Sprite.Create(soundTexture, new Rect(0f, 0f, (float)soundTexture.width, (float)soundTexture.height), new Vector2(0.5f, 0.5f));
+		if (soundButton != null)
 		{
-			gameObject2.GetComponent<Button>().image.sprite = sprite;
+			soundButton.GetComponent<Button>().image.sprite = sprite;
 		}
 		// The banner is hidden while the rating dialog is open, and it is shown again only when no
 		// rating prompt appears.
@@ -168,26 +168,26 @@ public class SetTextureOnAds : MonoBehaviour
 	/// </summary>
 	public void soundOnOrOff()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("SoundButtonOnOff");
-		Texture2D texture2D = null;
+		GameObject soundButton = GameObject.FindGameObjectWithTag("SoundButtonOnOff");
+		Texture2D soundTexture = null;
 		GameModel._isSoundEnabled = !GameModel._isSoundEnabled;
 		if (GameModel._isSoundEnabled)
 		{
-			texture2D = (Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D);
+			soundTexture = (Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D);
 		}
 		else
 		{
-			texture2D = (Resources.Load("mainMenu/sound_off_0x569", typeof(Texture2D)) as Texture2D);
+			soundTexture = (Resources.Load("mainMenu/sound_off_0x569", typeof(Texture2D)) as Texture2D);
 		}
-		Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
-		if (gameObject != null)
+		Sprite sprite = Sprite.Create(soundTexture, new Rect(0f, 0f, (float)soundTexture.width, (float)soundTexture.height), new Vector2(0.5f, 0.5f));
+		if (soundButton != null)
 		{
-			gameObject.GetComponent<Button>().image.sprite = sprite;
+			soundButton.GetComponent<Button>().image.sprite = sprite;
 		}
 		// The flag sprite must be named after LanguageLoader.getCountryName() under
 		// Resources/mainMenu.
-		Texture2D texture2D2 = Resources.Load("mainMenu/" + LanguageLoader.getCountryName()) as Texture2D;
-		GameObject.Find("LanguageSelector").GetComponent<Image>().sprite = Sprite.Create(texture2D2, new Rect(0f, 0f, (float)texture2D2.width, (float)texture2D2.height), new Vector2(0.5f, 0.5f));
+		Texture2D flagTexture = Resources.Load("mainMenu/" + LanguageLoader.getCountryName()) as Texture2D;
+		GameObject.Find("LanguageSelector").GetComponent<Image>().sprite = Sprite.Create(flagTexture, new Rect(0f, 0f, (float)flagTexture.width, (float)flagTexture.height), new Vector2(0.5f, 0.5f));
 	}
 
 	public void handleAdsClick()

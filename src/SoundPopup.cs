@@ -54,8 +54,8 @@ public class SoundPopup : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				AndroidJavaObject gettelephony = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity").Call<AndroidJavaObject> ("getSystemService", "phone");
-				CountryCode = gettelephony.Call<string> ("getNetworkCountryIso");
+				AndroidJavaObject telephonyManager = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity").Call<AndroidJavaObject> ("getSystemService", "phone");
+				CountryCode = telephonyManager.Call<string> ("getNetworkCountryIso");
 				AppName = ElnonorUtilityAndroid.GetGameName ();
 				AppName = AppName.Replace (" ", "_");
 						

@@ -28,9 +28,9 @@ public class XmlParser : MonoBehaviour
 		
 	}
 	
-	private class XMlParsingCallback1 : AndroidJavaProxy
+	private class XMlParsingCallbackForLocalization : AndroidJavaProxy
 	{
-		public XMlParsingCallback1():base("com.outsource.alerthandler.IXmlParsingCompleted")
+		public XMlParsingCallbackForLocalization():base("com.outsource.alerthandler.IXmlParsingCompleted")
 		{
 			
 		}
@@ -133,7 +133,7 @@ public class XmlParser : MonoBehaviour
 	{
 		AndroidJavaObject UtilityObject = new AndroidJavaObject ("com.outsource.alerthandler.UtilityHandler");
 		jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		UtilityObject.Call ("FetchXmlAndParseFromString", aData,jo,new XMlParsingCallback1(),false);
+		UtilityObject.Call ("FetchXmlAndParseFromString", aData,jo,new XMlParsingCallbackForLocalization(),false);
 	
 	}
 	
