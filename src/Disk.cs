@@ -65,13 +65,13 @@ public class Disk{
 	
 	 private float ScaleX(float x){
 		var scalor = (Screen.width - 480.0f) / (480.0f) * 100.0f;
-		var dif = ((float)x * scalor) / 100.0f;
+		var dif = (x * scalor) / 100.0f;
 		return x + dif;
 	}
 	
 	private float ScaleY(float y){
 		var scalor = (Screen.height - 800.0f) / (800.0f) * 100.0f;
-		var dif = ((float)y * scalor) / 100.0f;
+		var dif = (y * scalor) / 100.0f;
 		return y + dif;
 	}
 	

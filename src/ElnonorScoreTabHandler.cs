@@ -92,7 +92,7 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 	        if (www.error == null) 
 	        {
 	            Texture2D texture = www.texture;
-	            Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f)) as Sprite;
+	            Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 	            GameObject.Find("Panel" + mFlagCounter + "Image").GetComponent<Image>().sprite = aSprite;
 	            mFlagCounter++;
 	            GetFlagfromServer();
@@ -106,7 +106,7 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 	    	if (www.error == null) 
 	        {
 	            Texture2D texture = www.texture;
-	            Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f)) as Sprite;
+	            Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 	            GameObject.Find("Panel" + mFlagCounter + "Image").GetComponent<Image>().sprite = aSprite;
 	            mFlagCounter++;
 	            GetFlagfromServer();
@@ -153,7 +153,7 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 			GameObject.Find("Panel" + i + "Score").GetComponent<Text>().text = aScoreArray[i];
 			
 			Texture2D texture = Resources.Load("dialog/flag") as Texture2D;
-			Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f)) as Sprite;
+			Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 			GameObject.Find("Panel" + i + "Image").GetComponent<Image>().sprite = aSprite;
 		}
 		
@@ -169,7 +169,7 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 	{
 		GameObject aTabGameObject = GameObject.Find(aTabGameObjectName);
 		Texture2D texture = Resources.Load( aResourcePath) as Texture2D;
-		Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f)) as Sprite;
+		Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 		aTabGameObject.GetComponent<Button>().image.sprite = aSprite;
 	}
 	
@@ -182,7 +182,7 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 			GameObject.Find("Panel" + i + "Score").GetComponent<Text>().text = "Loading...";
 			
 			Texture2D texture = Resources.Load("dialog/flag") as Texture2D;
-			Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f)) as Sprite;
+			Sprite aSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 			GameObject.Find("Panel" + i + "Image").GetComponent<Image>().sprite = aSprite;
 			
 		}

@@ -269,11 +269,11 @@ public class ExitPromo : MonoBehaviour
 	/// </summary>
 	public static float ScaleX (float x)
 	{
-		float baseResolution = (float)Screen.width; 
-		baseResolution = (float)(((float)(baseResolution - 480) / 480) * 100);
+		float baseResolution = Screen.width; 
+		baseResolution = (baseResolution - 480) / 480 * 100;
 				
-		float incX = (float)(((float)(x * (baseResolution) / 100)));
-		return (x + incX);
+		float incX = x * baseResolution / 100;
+		return x + incX;
 	}
 
 	/// <summary>
@@ -282,10 +282,10 @@ public class ExitPromo : MonoBehaviour
 	/// </summary>
 	public static float ScaleY (float y)
 	{
-		float baseResolution = (float)Screen.height; 
-		baseResolution = (float)(((float)(baseResolution - 800) / 800) * 100);
+		float baseResolution = Screen.height; 
+		baseResolution = (baseResolution - 800) / 800 * 100;
 		
-		float incY = (float)(((float)(y * (baseResolution) / 100)));
-		return (y + incY);
+		float incY = y * baseResolution / 100;
+		return y + incY;
 	}
 }

@@ -403,7 +403,7 @@ public class GameOver : MonoBehaviour {
     {
         if (!string.IsNullOrEmpty(input))
         {
-            string _Str = input.Substring(0, 1).ToString().ToUpper() + input.Substring(1, input.Length - 1);
+            string _Str = input.Substring(0, 1).ToUpper() + input.Substring(1, input.Length - 1);
             return _Str;
         }
         else { return "Not Found"; }

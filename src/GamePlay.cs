@@ -1319,9 +1319,9 @@ public class GamePlay : MonoBehaviour
                     }
                 }
 
-                // The cast uses Unity's bool conversion, so a collider that is null or already
-                // destroyed counts as a miss.
-                if ((bool)mTouchCollider2D)
+                // Unity's bool conversion makes a collider that is null or already destroyed count
+                // as a miss.
+                if (mTouchCollider2D)
                 {
                     //show first time notification.
                     if (mInstructionsCount <= ALLOWED_INSTRUCTIONS)

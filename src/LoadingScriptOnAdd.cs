@@ -65,8 +65,8 @@ public class LoadingScriptOnAdd : MonoBehaviour
 		if(_isSceneThis)
 		{
 
-			GUI.DrawTexture(new Rect(0 , 0 , Screen.width,Screen.height) , (Texture)_TextureBg);
-			GUI.DrawTexture(_mProgressRect,(Texture)mProgressTexture[mCounter]);
+			GUI.DrawTexture(new Rect(0 , 0 , Screen.width,Screen.height) , _TextureBg);
+			GUI.DrawTexture(_mProgressRect,mProgressTexture[mCounter]);
 		}
 
 	}

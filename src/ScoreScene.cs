@@ -720,7 +720,7 @@ public class ScoreScene : MonoBehaviour
 	    // screen.
 	    if(!string.IsNullOrEmpty(input))
 		{
-			string mStr = input.Substring(0,1).ToString().ToUpper() + input.Substring(1,input.Length - 1);
+			string mStr = input.Substring(0,1).ToUpper() + input.Substring(1,input.Length - 1);
 			return mStr;
 		}
 		return "Not Found";

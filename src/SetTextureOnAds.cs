@@ -32,9 +32,9 @@ public class SetTextureOnAds : MonoBehaviour
 		// until it arrives.
 		if (promoTexture == null)
 		{
-			promoTexture = (Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D);
+			promoTexture = Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D;
 		}
-		promoImage.sprite = Sprite.Create(promoTexture, new Rect(0f, 0f, (float)promoTexture.width, (float)promoTexture.height), new Vector2(0.5f, 0.5f));
+		promoImage.sprite = Sprite.Create(promoTexture, new Rect(0f, 0f, promoTexture.width, promoTexture.height), new Vector2(0.5f, 0.5f));
 		// Cached statically after the first lookup. GameObject.Find skips inactive objects, and
 		// both canvases are deactivated just below, so a second lookup would fail.
 		if (SetTextureOnAds.mExitAdsHandler == null)
@@ -89,9 +89,9 @@ public class SetTextureOnAds : MonoBehaviour
 			Texture2D promoTexture = aTexture;
 			if (promoTexture == null)
 			{
-				promoTexture = (Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D);
+				promoTexture = Resources.Load("ElnonorAdsDialog/promo3", typeof(Texture2D)) as Texture2D;
 			}
-			promoImage.sprite = Sprite.Create(promoTexture, new Rect(0f, 0f, (float)promoTexture.width, (float)promoTexture.height), new Vector2(0.5f, 0.5f));
+			promoImage.sprite = Sprite.Create(promoTexture, new Rect(0f, 0f, promoTexture.width, promoTexture.height), new Vector2(0.5f, 0.5f));
 		}
 		catch (Exception)
 		{
@@ -129,13 +129,13 @@ public class SetTextureOnAds : MonoBehaviour
 		Texture2D soundTexture = null;
 		if (GameModel._isSoundEnabled)
 		{
-			soundTexture = (Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D);
+			soundTexture = Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D;
 		}
 		else
 		{
-			soundTexture = (Resources.Load("mainMenu/sound_off_0x569", typeof(Texture2D)) as Texture2D);
+			soundTexture = Resources.Load("mainMenu/sound_off_0x569", typeof(Texture2D)) as Texture2D;
 		}
-		Sprite sprite = Sprite.Create(soundTexture, new Rect(0f, 0f, (float)soundTexture.width, (float)soundTexture.height), new Vector2(0.5f, 0.5f));
+		Sprite sprite = Sprite.Create(soundTexture, new Rect(0f, 0f, soundTexture.width, soundTexture.height), new Vector2(0.5f, 0.5f));
 		if (soundButton != null)
 		{
 			soundButton.GetComponent<Button>().image.sprite = sprite;
@@ -173,13 +173,13 @@ public class SetTextureOnAds : MonoBehaviour
 		GameModel._isSoundEnabled = !GameModel._isSoundEnabled;
 		if (GameModel._isSoundEnabled)
 		{
-			soundTexture = (Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D);
+			soundTexture = Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D;
 		}
 		else
 		{
-			soundTexture = (Resources.Load("mainMenu/sound_off_0x569", typeof(Texture2D)) as Texture2D);
+			soundTexture = Resources.Load("mainMenu/sound_off_0x569", typeof(Texture2D)) as Texture2D;
 		}
-		Sprite sprite = Sprite.Create(soundTexture, new Rect(0f, 0f, (float)soundTexture.width, (float)soundTexture.height), new Vector2(0.5f, 0.5f));
+		Sprite sprite = Sprite.Create(soundTexture, new Rect(0f, 0f, soundTexture.width, soundTexture.height), new Vector2(0.5f, 0.5f));
 		if (soundButton != null)
 		{
 			soundButton.GetComponent<Button>().image.sprite = sprite;
@@ -187,7 +187,7 @@ public class SetTextureOnAds : MonoBehaviour
 		// The flag sprite must be named after LanguageLoader.getCountryName() under
 		// Resources/mainMenu.
 		Texture2D flagTexture = Resources.Load("mainMenu/" + LanguageLoader.getCountryName()) as Texture2D;
-		GameObject.Find("LanguageSelector").GetComponent<Image>().sprite = Sprite.Create(flagTexture, new Rect(0f, 0f, (float)flagTexture.width, (float)flagTexture.height), new Vector2(0.5f, 0.5f));
+		GameObject.Find("LanguageSelector").GetComponent<Image>().sprite = Sprite.Create(flagTexture, new Rect(0f, 0f, flagTexture.width, flagTexture.height), new Vector2(0.5f, 0.5f));
 	}
 
 	public void handleAdsClick()

@@ -288,7 +288,7 @@ public class SubmitScore : MonoBehaviour
     string FirstCharToUpper(string input)
     {
 		if (!string.IsNullOrEmpty (input))
-			return input.Substring (0, 1).ToString().ToUpper() + input.Substring (1, input.Length - 1);
+			return input.Substring (0, 1).ToUpper() + input.Substring (1, input.Length - 1);
 		return "Not Found";
 	}
 

@@ -37,7 +37,7 @@ public class TextureLoader : MonoBehaviour
 		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
 		// Builds whose package name contains "full", or that are paid, keep the bundled "paid"
 		// image. Otherwise it is cleared to null until the download finishes.
-		this.mLoadedTexture = (Resources.Load("ElnonorAdsDialog/paid") as Texture2D);
+		this.mLoadedTexture = Resources.Load("ElnonorAdsDialog/paid") as Texture2D;
 		if (!TextureLoader.mIsExecuteStart && !AlertHandlerPlugin.GetInstance().GetPackageName().ToLower().Contains("full") && !StartAdsHandler.IsFilePaid())
 		{
 			this.mLoadedTexture = null;
@@ -51,7 +51,7 @@ public class TextureLoader : MonoBehaviour
 	{
 		if (this.mLoadedTexture != null && !AlertHandlerPlugin.GetInstance().GetPackageName().ToLower().Contains("full"))
 		{
-			GameObject.Find(aGameobject).GetComponent<Image>().sprite = Sprite.Create(this.mLoadedTexture, new Rect(0f, 0f, (float)this.mLoadedTexture.width, (float)this.mLoadedTexture.height), new Vector2(0.5f, 0.5f));
+			GameObject.Find(aGameobject).GetComponent<Image>().sprite = Sprite.Create(this.mLoadedTexture, new Rect(0f, 0f, this.mLoadedTexture.width, this.mLoadedTexture.height), new Vector2(0.5f, 0.5f));
 		}
 	}
 
@@ -89,15 +89,12 @@ public class TextureLoader : MonoBehaviour
 			text = text.Replace("<ClickUrl>", string.Empty);
 			text = text.Replace("<xml>", string.Empty);
 			text = text.Replace("</xml>", string.Empty);
-			text = text.TrimStart(new char[0]).TrimEnd(new char[0]);
+			text = text.TrimStart().TrimEnd();
 			text = text.Replace(" ", string.Empty);
-			ArrayList arrayList = new ArrayList(text.Split(new char[]
-			{
-				'#'
-			}));
+			ArrayList arrayList = new ArrayList(text.Split('#'));
 			for (int i = 0; i < arrayList.Count; i++)
 			{
-				string text2 = ((string)arrayList[i]).TrimStart(new char[0]).TrimEnd(new char[0]);
+				string text2 = ((string)arrayList[i]).TrimStart().TrimEnd();
 				// Keeps only dotted identifiers longer than 10 characters whose apps are not
 				// already installed on the device.
 				if (TextureLoader.IsPackageName(text2) && !AlertHandlerPlugin.GetInstance().IsPackageInstalled(text2) && text2.Length > 10)
@@ -117,7 +114,7 @@ public class TextureLoader : MonoBehaviour
 	private IEnumerator LoadTextureOfAds()
 	{
 		string packname = (string)this.mClickUrl[this.mIndexOfAds];
-		packname = packname.TrimStart(new char[0]).TrimEnd(new char[0]) + ".png";
+		packname = packname.TrimStart().TrimEnd() + ".png";
 		string url1 = ADS_IMAGE_BASE_URL + packname;
 		WWW www = new WWW(url1);
 		yield return www;
