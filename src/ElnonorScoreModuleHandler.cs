@@ -38,9 +38,8 @@ public class ElnonorScoreModuleHandler : MonoBehaviour
         if (www != mLastRequest)
             yield break;
         if (www.error == null) {
-            string aResult = www.text;
 			Debug.Log("WWW Ok! get text from server: " + www.text );
-			GetAllNameScoreAndCountry(aResult);
+			GetAllNameScoreAndCountry(www.text);
 			
 
         } else {

@@ -53,7 +53,7 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 			string GetFlag = this._FlagPageUrl + RemoveSpace(mCountryArray[mFlagCounter].ToString()) + "&count=" + Time.time;
 			WWW www = new WWW(GetFlag.Trim());
 			mWaitForRequestFlagLink = WaitForRequestFlagLink(www);
-			Coroutine aCoroutine = StartCoroutine(mWaitForRequestFlagLink);
+			StartCoroutine(mWaitForRequestFlagLink);
 		}
     }
 
@@ -63,8 +63,7 @@ public class ElnonorScoreTabHandler : MonoBehaviour
         yield return www;
         if (www.error == null)
         {
-            string str = www.text;
-            GetFlagTextureFromServer(str);
+            GetFlagTextureFromServer(www.text);
         }
         else
         {
@@ -249,7 +248,6 @@ public class ElnonorScoreTabHandler : MonoBehaviour
 		// Wait for download to complete
 		yield return www;
 		if (www.error == null) {
-		    string aResult = www.text;
 			Debug.Log("WWW Ok!: " + www.text);
 		    
 		} else {

@@ -51,12 +51,11 @@ public class ElnonorUtilityAndroid
 		if(lUnityActivity != null) 
 		{
 			AndroidJavaClass lPackageManagerClass = new AndroidJavaClass("android.content.pm.PackageManager");
-			int lGetMetaData = lPackageManagerClass.GetStatic<int>("GET_META_DATA");
 			AndroidJavaObject lPackageManager = lUnityActivity.Call<AndroidJavaObject>("getPackageManager");
-			int lFlags = ((new AndroidJavaClass("android.content.pm.PackageManager")).GetStatic<int>("GET_ACTIVITIES"));
+			int lFlags = lPackageManagerClass.GetStatic<int>("GET_ACTIVITIES");
 			try
 			{
-				AndroidJavaObject lPackageInfo = lPackageManager.Call<AndroidJavaObject>("getPackageInfo", aPackageName, lFlags);
+				lPackageManager.Call<AndroidJavaObject>("getPackageInfo", aPackageName, lFlags);
 				return true;
 			}
 			catch(Exception)

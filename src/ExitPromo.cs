@@ -119,7 +119,6 @@ public class ExitPromo : MonoBehaviour
 		_mRectPromo  = new Rect ((Screen.width - AlertHandlerPlugin.ScaleX (_mPromopopup.width)) / 2, _mRectPopupBg.y + AlertHandlerPlugin.ScaleY (366), AlertHandlerPlugin.ScaleX (_mPromopopup.width), AlertHandlerPlugin.ScaleY (_mPromopopup.height));
 		
 		_mTextureDefault = Resources.Load ("AdsPopupModule/default_banner") as Texture2D;
-		Texture2D temp = Resources.Load ("SoundPromo/ads") as Texture2D;
 		_mRectDefault    = new Rect (AlertHandlerPlugin.ScaleX (40), ScaleY (134), ScaleX (400), ScaleY (360));
 		mRectTouch    = new Rect ((Screen.width - ScaleX (_mTextureDefault.width)) / 2, _mRectPopupBg.y + ScaleY (5), ScaleX (_mTextureDefault.width), ScaleY (280));
 
@@ -203,7 +202,6 @@ public class ExitPromo : MonoBehaviour
 	{
 		if (Input.touchCount == 1) {				
 			Touch touch = Input.GetTouch(0);
-			Vector2 touchPos = new Vector2 (touch.position.x, Screen.height - touch.position.y);
 			switch (touch.phase) {
 			case TouchPhase.Began:
 				mTouchHandler =true;

@@ -239,9 +239,8 @@ public class GameOver : MonoBehaviour {
         yield return www;
         if (www.error == null)
         {
-            string _Str = www.text;
             Debug.Log("WWW Ok!: " + www.text);
-            GetAllNameScoreAndCountry(_Str);
+            GetAllNameScoreAndCountry(www.text);
 
         }
         else
@@ -264,7 +263,7 @@ public class GameOver : MonoBehaviour {
         // request.
         string _FullLink = _FlagPageUrl + RemoveSpace(_GlobalCountry) + "&count=" + Time.time;
         WWW www = new WWW(_FullLink.Trim());
-        Coroutine _Stop = StartCoroutine(WaitForRequestFlagLink(www));
+        StartCoroutine(WaitForRequestFlagLink(www));
     }
     private string RemoveSpace(string str)
     {
@@ -278,11 +277,10 @@ public class GameOver : MonoBehaviour {
         yield return www;
         if (www.error == null)
         {
-            string _Str = www.text;
             // The score flag is lowered too, so Update starts a new request only when it is raised again.
             _isAllScoreGot = false;
             _isFlagGet = false;
-            GetFlagTextureFromServer(_Str);
+            GetFlagTextureFromServer(www.text);
 
         }
         else
@@ -321,9 +319,6 @@ public class GameOver : MonoBehaviour {
         if (str == null) { return; }
         Debug.Log("Score Screen" + str);
         char[] ch = str.ToCharArray();
-        int count = 0;
-        int _Count = 0;
-        int BlackJackCount = 0;
         string temp = string.Empty;
 
         bool _IsName = true;
@@ -403,8 +398,7 @@ public class GameOver : MonoBehaviour {
     {
         if (!string.IsNullOrEmpty(input))
         {
-            string _Str = input.Substring(0, 1).ToUpper() + input.Substring(1, input.Length - 1);
-            return _Str;
+            return input.Substring(0, 1).ToUpper() + input.Substring(1, input.Length - 1);
         }
         else { return "Not Found"; }
     }
@@ -412,7 +406,7 @@ public class GameOver : MonoBehaviour {
     private string ReplaceSpaceAndOtherSymbol(string str)
     {
         str = str.Replace('#', '_');
-        return str = str.Replace(' ', '_');
+        return str.Replace(' ', '_');
     }
 
     /// <summary>

@@ -53,8 +53,6 @@ public class GameOverScript : MonoBehaviour {
 		_GlobalScore= PlayerPrefs.GetString("globalScore","0000");
 		setText ("gameOverGlobalScore", LanguageLoader.get_translation_by_key("achieved_score")+" : "+_GlobalScore);
 
-		GameObject mScoreDataObjects=GameObject.Find("GameOverDialogFlagImage");
-
 		GameObject.Find("GlobalScoreTitleGameOver").GetComponent<Text>().text=LanguageLoader.get_translation_by_key("global_top_scorer");
 
 		GameObject.Find("LocalScoreTitleGameOver").GetComponent<Text>().text=LanguageLoader.get_translation_by_key("local_top_score");
@@ -82,10 +80,8 @@ public class GameOverScript : MonoBehaviour {
 		// check for errors
 		if (www.error == null)
 		{
-			string text;
-			text = www.text;
 			Debug.Log("WWW Ok!: " + www.text);
-			GetAllNameScoreAndCountry(text);
+			GetAllNameScoreAndCountry(www.text);
 			
 		} else {
 			Debug.Log("WWW Error: "+ www.error);
@@ -210,12 +206,9 @@ public class GameOverScript : MonoBehaviour {
 		// check for errors
 		if (www.error == null)
 		{ 
-			string text;
-			text = www.text;
 			
-			mCountryName = text;
+			mCountryName = www.text;
 			PlayerPrefs.SetString("Country",mCountryName);		
-			UnityEngine.GameObject go=UnityEngine.GameObject.Find("EnterCountryName");
 		
 			GetFlagfromServer();
 		
@@ -233,9 +226,7 @@ public class GameOverScript : MonoBehaviour {
 		// check for errors
 		if (www.error == null)
 		{
-			string text;
-			text = www.text;
-			GetFlagTextureFromServer(text);
+			GetFlagTextureFromServer(www.text);
 		}
 		www.Dispose ();
 	}

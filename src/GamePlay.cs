@@ -353,9 +353,6 @@ public class GamePlay : MonoBehaviour
         mRectOver = new Rect((Screen.width - width) / 2, ScaleY(-200), width, ScaleY(mTextureOver.height));
         mRect = new Rect(0, 0, Screen.width, Screen.height);
 
-        int anHeight = Screen.height * 88 / 100;
-        int anWidth = Screen.width * 10 / 100;
-
         mTextureUnlock = Resources.Load<Texture2D>("game/congratulation");
         mRectUnlock = new Rect((Screen.width - ScaleX(mTextureUnlock.width)) / 2, ScaleY(50), ScaleX(mTextureUnlock.width), ScaleY(mTextureUnlock.height));
 
@@ -661,8 +658,6 @@ public class GamePlay : MonoBehaviour
 
         else if (GameModel.mGameModeId == 4)
         {
-            // This array is never read.
-            int[] COLOR = new int[] { 30, 60, 120 };
             int iGameMode1 = PlayerPrefs.GetInt("GameState" + GameModel.mWireTypeMode + "" + GameModel.mGameModeId, 0);
             if (iGameMode1 == 0)
             {
@@ -1284,12 +1279,6 @@ public class GamePlay : MonoBehaviour
 
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
-                Touch touch = Input.GetTouch(0);
-                Vector2 touchPhasePosition = touch.position;
-                float _TouchX = touchPhasePosition.x;
-                // These locals hide the fields of the same name and are not read anywhere.
-                float _TouchY = Screen.height - ScaleY(touchPhasePosition.y);
-
                 if (IsDialogVisible())
                 {
                     return;
@@ -1309,8 +1298,6 @@ public class GamePlay : MonoBehaviour
                     mTouchCollider2D = mColliders2D[i];
                     if (mTouchCollider2D.gameObject.name.Contains("obj" + mTopWireIndex))
                     {
-                        bool isInside = mTouchCollider2D.bounds.Contains(touchPos);
-                        i = 50000;
                         break;
                     }
                     else
@@ -1344,7 +1331,6 @@ public class GamePlay : MonoBehaviour
                     {
                         PlayerPrefs.SetInt("GoodPlayer",1);
                     }
-                    string str = mTouchCollider2D.transform.gameObject.name;
 
                     mTopWire = mTouchCollider2D.transform.gameObject;
 
@@ -1953,7 +1939,6 @@ public class GamePlay : MonoBehaviour
             case 3://Sound On/Off button
                 {
                     HandleSoundOnOff();
-                    GameObject mAudioTag = GameObject.Find("GameOverSoundTag");
 
                     if (GameModel._isSoundEnabled)
                     {
@@ -2005,7 +1990,6 @@ public class GamePlay : MonoBehaviour
             case 3://Sound On/Off button
                 {
                     HandleSoundOnOff();
-                    GameObject mAudioTag = GameObject.Find("GameOverSoundTag");
                     if (GameModel.mGameModeId == 3)
                     {
                         if (GameModel._isSoundEnabled)
@@ -2361,8 +2345,7 @@ public class GamePlay : MonoBehaviour
             mGameOverMsgCanvas.activeSelf || SubmitScore._isCountryListShowing || mIsLoadingNextScreen || mGameOverDialog.activeSelf || mPauseDialogCanvas.activeSelf ||
             mPauseDialogCanvas.activeSelf || mShowMsgDialog.activeSelf)
         {
-            bool isContain = false;
-            if (mRateUsDialogCanvas.activeSelf == false && isContain == false)
+            if (mRateUsDialogCanvas.activeSelf == false)
             {
                 RequestElnonorAdsFull.GetInstance().ShowBannerAds(false);
             }

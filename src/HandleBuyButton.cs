@@ -8,8 +8,6 @@ public class HandleBuyButton : MonoBehaviour
 	void Start()
 	{
 		GameObject buy_button = GameObject.Find("buy_button");
-		Image img = buy_button.GetComponentInChildren<Image>();
-		Texture2D texture = Resources.Load("ElnonorAdsDialog/buy1", typeof(Texture2D)) as Texture2D;
 
 		mImageLoader = new LoadImageFromServer();
 		mImageLoader._mTextureLoaderEvent += textureLoaded;

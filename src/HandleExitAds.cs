@@ -39,7 +39,6 @@ public class HandleExitAds : MonoBehaviour
     {
         GameObject lExitTexture = GameObject.FindGameObjectWithTag("ExitGameAdsTag");
         Image lExitImage = lExitTexture.GetComponent<Image>();
-        TextureLoader lLoader = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
         Texture2D backgroundtexture = aTexture;
         if (backgroundtexture == null)
         {

@@ -359,8 +359,7 @@ public class LanguageLoader : MonoBehaviour
 	/// </summary>
 	public string get_translation(string aKey)
 	{
-		string lText = PlayerPrefs.GetString(aKey,"0000");
-		return lText;
+		return PlayerPrefs.GetString(aKey,"0000");
 	}
 	/// <summary>
 	/// "0000" comes back for any key never stored, such as before the first load or for a key
@@ -368,8 +367,7 @@ public class LanguageLoader : MonoBehaviour
 	/// </summary>
 	public static string get_translation_by_key(string aKey)
 	{
-		string lText = PlayerPrefs.GetString(aKey,"0000");
-		return lText;
+		return PlayerPrefs.GetString(aKey,"0000");
 	}
 
 	void Update()

@@ -50,7 +50,6 @@ public class LoadTextFromServer
 	{	
 		yield return www;
 		if (www.error == null) {
-			string dummy = www.text;
 			if (_mTextLoaderEvent != null) {
 				_mTextLoaderEvent (www.text);
 				_mTextLoaderEvent = null;

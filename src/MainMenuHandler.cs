@@ -47,7 +47,6 @@ public class MainMenuHandler : MonoBehaviour
     public bool LaunchGame(string aPackageName)
     {
         bool lLaunchFailed = false;
-        string lPackageName = aPackageName;
         //Create jclass object and get the package manager using currentActivity
         AndroidJavaClass UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"); 
         AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject> ("currentActivity"); 
@@ -58,7 +57,7 @@ public class MainMenuHandler : MonoBehaviour
         {
             // A package with no launcher activity returns null rather than throwing; that counts as
             // a failed launch too.
-            lLaunchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", lPackageName);
+            lLaunchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", aPackageName);
             lLaunchFailed = lLaunchIntent == null;
         }
         catch (Exception e)

@@ -58,8 +58,6 @@ public class RateUsDropDown : MonoBehaviour
 		float gapX = 6.0f;
 		totalWidth += (gapX * (_mSmileyArray.Length - 1));
 		float startX = (Screen.width - totalWidth) / 2;
-		int counter = 0;
-		float tempX = startX;
 		for (int i=0; i<_mSmileyArray.Length; i++) {
 			_mSmileyArray [i].X = startX;
 			startX += gapX + _mSmileyArray [i].Width;
@@ -138,8 +136,6 @@ public class RateUsDropDown : MonoBehaviour
 		// Centres the row. For example, five 60-wide smileys with 6-unit gaps are 324 wide, so at
 		// width 480 the row starts at x = 78.
 		float startX = (Screen.width - totalWidth) / 2;
-		int counter = 0;
-		float tempX = startX;
 		for (int i=0; i<_mSmileyArray.Length; i++) {
 			_mSmileyArray [i].X = startX;
 			startX += gapX + _mSmileyArray [i].Width;
@@ -197,8 +193,7 @@ public class RateUsDropDown : MonoBehaviour
 	{
 		if (AlertHandlerPlugin.IsAppShowingDialog ()) {
 			GUI.depth = 1;
-			Color tempColor = new Color (0f, 0f, 0f, 0.7f);
-			GUI.color = tempColor;
+			GUI.color = new Color (0f, 0f, 0f, 0.7f);
 			GUI.DrawTexture (_mFullScreenRect, mBlackTexture);
 			// The 255 values clamp to white at full alpha, which resets the tint left by the dim
 			// layer.

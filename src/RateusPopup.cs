@@ -97,8 +97,7 @@ public class RateusPopup
 	private void SendEmail()
 	{
 		string email = "support@pencilgame.example";
-		string subject = string.Empty;
-		subject = MyEscapeURL("Feedback for Pick A Pencil(A)");
+		string subject = MyEscapeURL("Feedback for Pick A Pencil(A)");
 		
 		string body = MyEscapeURL(string.Empty);
 		Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + body);

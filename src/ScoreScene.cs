@@ -523,9 +523,8 @@ public class ScoreScene : MonoBehaviour
 	    // check for errors
 	    if (www.error == null)
 		{
-	       	string mStr = www.text;
 			Debug.Log("WWW Ok! get text from server: " + www.text);
-			GetAllNameScoreAndCountry(mStr);
+			GetAllNameScoreAndCountry(www.text);
 	    } 
 		else 
 		{
@@ -642,7 +641,7 @@ public class ScoreScene : MonoBehaviour
 		
 		WWW _Link = new WWW(mFlagPageUrlByCountry.Trim());
 		
-		Coroutine _ReqForCoroutine = StartCoroutine(WaitForRequestFlagLink(_Link));
+		StartCoroutine(WaitForRequestFlagLink(_Link));
 	}
 
 			
@@ -667,8 +666,7 @@ public class ScoreScene : MonoBehaviour
 	    // check for errors
 	    if (www.error == null)
 		{
-	       	string mStr = www.text;
-			GetFlagTextureFromServer(mStr);
+			GetFlagTextureFromServer(www.text);
 			
 	    } 
 		else 
@@ -720,8 +718,7 @@ public class ScoreScene : MonoBehaviour
 	    // screen.
 	    if(!string.IsNullOrEmpty(input))
 		{
-			string mStr = input.Substring(0,1).ToUpper() + input.Substring(1,input.Length - 1);
-			return mStr;
+			return input.Substring(0,1).ToUpper() + input.Substring(1,input.Length - 1);
 		}
 		return "Not Found";
 	}	
@@ -729,7 +726,7 @@ public class ScoreScene : MonoBehaviour
 	private string ReplaceSpaceAndOtherSymbol(string str)
 	{
 		str = str.Replace('#', '_');
-		return str = str.Replace(' ', '_');
+		return str.Replace(' ', '_');
 	}
 	
 	private char CharAt(char[] chars, int index)

@@ -85,7 +85,6 @@ public class SetTextureOnAds : MonoBehaviour
 		{
 			GameObject promoImageObject = GameObject.FindGameObjectWithTag("GameStartAdsTag");
 			Image promoImage = promoImageObject.GetComponent<Image>();
-			TextureLoader loader = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
 			Texture2D promoTexture = aTexture;
 			if (promoTexture == null)
 			{

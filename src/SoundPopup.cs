@@ -72,7 +72,6 @@ public class SoundPopup : MonoBehaviour
 				}
 				_mRectPromo = new Rect ((Screen.width - AlertHandlerPlugin.ScaleX (_mPromopopup.width)) / 2, (_mRectPopupBg.y + AlertHandlerPlugin.ScaleY (366)), AlertHandlerPlugin.ScaleX (_mPromopopup.width), AlertHandlerPlugin.ScaleY (_mPromopopup.height));
 				_mTextureDefault = Resources.Load ("AdsPopupModule/default_banner") as Texture2D;
-				Texture2D _mTextureSoundLogo1 = Resources.Load ("SoundPromo/ads") as Texture2D;
 				_mRectDefault = new Rect (AlertHandlerPlugin.ScaleX (40), ScaleY (134), ScaleX (400), ScaleY (360));
 				mRectTouch = new Rect ((Screen.width - ScaleX (377)) / 2, (_mRectPopupBg.y + ScaleY (5)), ScaleX (377), ScaleY (280));
 				mButtonSoundOk = new GuiButton ("AdsPopupModule/buttonyes", 36, 607, BUTTON_ID_OK);
@@ -98,7 +97,6 @@ public class SoundPopup : MonoBehaviour
 				GameObject tempAudioPlayer1 = GameObject.FindGameObjectWithTag ("AudioPlayer");
 				_AudioPlayer1 = tempAudioPlayer1.GetComponent<AudioPlayer> ();
 		
-				GameObject PakmakerPlugin = GameObject.FindGameObjectWithTag ("ZneGifLoader");
 		}
 	
 		private void ButtonClicked (int id)
@@ -146,7 +144,6 @@ public class SoundPopup : MonoBehaviour
 		{
 				if (Input.touchCount == 1) {
 						Touch touch1 = Input.GetTouch (0);
-						Vector2 touchPosition = new UnityEngine.Vector2 (touch1.position.x, Screen.height - touch1.position.y);
 						
 						switch (touch1.phase) {
 						case TouchPhase.Began:

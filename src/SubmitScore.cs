@@ -153,8 +153,7 @@ public class SubmitScore : MonoBehaviour
 
 		if (www.error == null)
 		{			
-			string myresponse = www.text;
-			ShowingMsg(myresponse);
+			ShowingMsg(www.text);
 			Debug.Log ("WWW Ok!: " + www.text);
 		}
 		else
@@ -361,7 +360,6 @@ public class SubmitScore : MonoBehaviour
 			if (Input.touchCount > 0)
 			{
 				Touch touch = Input.GetTouch(0);
-				Vector2 touchPos = new Vector2(touch.position.x, Screen.height - touch.position.y);
 
 				switch (touch.phase)
 				{
@@ -416,8 +414,7 @@ public class SubmitScore : MonoBehaviour
 	{
 		yield return www;
 		if (www.error == null) {
-			string MyresPonse = www.text;
-			GetFlagTextureFromServer (MyresPonse);
+			GetFlagTextureFromServer (www.text);
 
 		}
 		www.Dispose();
@@ -467,10 +464,8 @@ public class SubmitScore : MonoBehaviour
 		yield return www;
 		if (www.error == null)
 		{
-			string MyresPonse = www.text;
-			mCountryName = MyresPonse;
+			mCountryName = www.text;
 			PlayerPrefs.SetString("Country", mCountryName);
-			GameObject Obj = GameObject.Find("EnterCountryName");
 			// show flage
 			GetFlagfromServer();
 		}

@@ -62,8 +62,7 @@ public class TextureLoader : MonoBehaviour
 		// With an empty list nothing is loaded, and the texture stays null.
 		if (this.mClickUrl.Count > 0)
 		{
-			int counter = PlayerPrefs.GetInt("counter", 0);
-			this.mIndexOfAds = counter;
+			this.mIndexOfAds = PlayerPrefs.GetInt("counter", 0);
 			// A stored index can point past a shorter list, for example counter 5 with 3 entries,
 			// so it resets to 0.
 			if (this.mIndexOfAds >= this.mClickUrl.Count)
@@ -94,12 +93,12 @@ public class TextureLoader : MonoBehaviour
 			ArrayList arrayList = new ArrayList(text.Split('#'));
 			for (int i = 0; i < arrayList.Count; i++)
 			{
-				string text2 = ((string)arrayList[i]).TrimStart().TrimEnd();
+				string packageName = ((string)arrayList[i]).TrimStart().TrimEnd();
 				// Keeps only dotted identifiers longer than 10 characters whose apps are not
 				// already installed on the device.
-				if (TextureLoader.IsPackageName(text2) && !AlertHandlerPlugin.GetInstance().IsPackageInstalled(text2) && text2.Length > 10)
+				if (TextureLoader.IsPackageName(packageName) && !AlertHandlerPlugin.GetInstance().IsPackageInstalled(packageName) && packageName.Length > 10)
 				{
-					this.mClickUrl.Add(text2);
+					this.mClickUrl.Add(packageName);
 				}
 			}
 		}
@@ -115,15 +114,14 @@ public class TextureLoader : MonoBehaviour
 	{
 		string packname = (string)this.mClickUrl[this.mIndexOfAds];
 		packname = packname.TrimStart().TrimEnd() + ".png";
-		string url1 = ADS_IMAGE_BASE_URL + packname;
-		WWW www = new WWW(url1);
+		WWW www = new WWW(ADS_IMAGE_BASE_URL + packname);
 		yield return www;
 		if (www.error == null)
 		{
 			// The initial size is replaced by the downloaded image's own size when it is loaded.
-			Texture2D texture2D = new Texture2D(400, 344, TextureFormat.ARGB32, false);
-			www.LoadImageIntoTexture(texture2D);
-			this.mLoadedTexture = texture2D;
+			Texture2D texture = new Texture2D(400, 344, TextureFormat.ARGB32, false);
+			www.LoadImageIntoTexture(texture);
+			this.mLoadedTexture = texture;
 			if (GameObject.Find("Advertisement") != null)
 			{
 				this.SetTextureOnGameObject("Advertisement");
@@ -134,8 +132,7 @@ public class TextureLoader : MonoBehaviour
 
 	public Texture2D GetElnonorAdvertisemetTexture()
 	{
-		Texture2D result = this.mLoadedTexture;
-		return result;
+		return this.mLoadedTexture;
 	}
 
 	public void OpenUrlOnClick()
