@@ -46,7 +46,7 @@ public class GamePlay : MonoBehaviour
     private Rect mRect;
     private Rect mRectStorry;
 
-    private int mTopWireIndex = 130;
+    private int mTopWireIndex = TOTAL_WIRES;
 
     private bool mIsShowingAlertDialog = false;
 
@@ -100,7 +100,7 @@ public class GamePlay : MonoBehaviour
 
     private GameObject mTopMostWire = null;
 
-    private const int TOTAT_WIRE = 130;
+    private const int TOTAL_WIRES = 130;
     private bool[] mIsWireCurved = new bool[] { true, false, true, false };
 
     private bool mIsGameLoading = false;

@@ -156,7 +156,7 @@ public class LanguageLoader : MonoBehaviour
 	public const string GERMAN_text = "GERMAN";
 	public const string ROMANIAN_text = "ROMANIAN";
 	public const string TURKISH_text = "TURKISH";
-	public const string DANNISH_text = "DANISH";
+	public const string DANISH_text = "DANISH";
 
 	public static bool mIsLangLoaded = false;
 

@@ -65,9 +65,9 @@ public class LanguageSelectionDlg : MonoBehaviour
         Button[] languageListButtons = GameObject.Find("LanguagePanelContent").GetComponentsInChildren<Button>();
         for (int x = 0; x < languageListButtons.Length; x++)
         {
-            // "LangIndex" is 1-based while buttons are 0-based. The default of 1 highlights the
-            // first button, English.
-            if (x == PlayerPrefs.GetInt("LangIndex",1) -1)
+            // "LangIndex" is 1-based while buttons are 0-based. The default, English, highlights
+            // the first button.
+            if (x == PlayerPrefs.GetInt("LangIndex",LanguageLoader.ENGLISH) -1)
             {
                 languageListButtons[x].GetComponentInChildren<Text>().color = Color.blue;
             } 
@@ -86,38 +86,38 @@ public class LanguageSelectionDlg : MonoBehaviour
         aLanguage++;
         switch (aLanguage)
         {
-            case 1:
-                LanguageLoader.mCurrentLanguage = "English";
+            case LanguageLoader.ENGLISH:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.ENGLISH_text;
                 break;
-            case 2:
-                LanguageLoader.mCurrentLanguage = "French";
+            case LanguageLoader.FRENCH:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.FRENCH_text;
                 break;
-            case 3:
-                LanguageLoader.mCurrentLanguage = "Dutch";
+            case LanguageLoader.DUTCH:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.DUTCH_text;
                 break;
-            case 4:
-                LanguageLoader.mCurrentLanguage = "PORTUGUESE";
+            case LanguageLoader.PORTUGUESE:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.PORTUGUESE_text;
                 break;
-            case 5:
-                LanguageLoader.mCurrentLanguage = "SPANISH";
+            case LanguageLoader.SPANISH:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.SPANISH_text;
                 break;
-            case 6:
-                LanguageLoader.mCurrentLanguage = "POLISH";
+            case LanguageLoader.POLISH:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.POLISH_text;
                 break;
-            case 7:
-                LanguageLoader.mCurrentLanguage = "RUSSIAN";
+            case LanguageLoader.RUSSIAN:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.RUSSIAN_text;
                 break;
-            case 8:
-                LanguageLoader.mCurrentLanguage = "GERMAN";
+            case LanguageLoader.GERMAN:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.GERMAN_text;
                 break;
-            case 9:
-                LanguageLoader.mCurrentLanguage = "ROMANIAN";
+            case LanguageLoader.ROMANIAN:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.ROMANIAN_text;
                 break;
-            case 10:
-                LanguageLoader.mCurrentLanguage = "TURKISH";
+            case LanguageLoader.TURKISH:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.TURKISH_text;
                 break;
-            case 11:
-                LanguageLoader.mCurrentLanguage = "DANISH";
+            case LanguageLoader.DANISH:
+                LanguageLoader.mCurrentLanguage = LanguageLoader.DANISH_text;
                 break;
             // Codes 98 and 100 leave the language unchanged and save nothing.
             case 98:
