@@ -11,7 +11,7 @@ public class GameModeAndLevelHandler : MonoBehaviour
     public int mLevelNo;
     public Button[] mButtonOfLevels;
     public Button[] mModeArray;
-    private GameObject mSelectedGameObjectName;
+    private GameObject mSelectedLevelObject;
     public static GameObject mPlayVideoAlert;
     private bool mIsModeSelected;
 
@@ -190,9 +190,9 @@ public class GameModeAndLevelHandler : MonoBehaviour
                 }
 
                 AnimationCallbackHandler.mAnimationEventHandler += alertMessageCanceled;
-                mSelectedGameObjectName = GameObject.Find(mListOfLevelGo[aLevel - 1]);
-                mSelectedGameObjectName.GetComponent<Animator>().playbackTime = 0;
-                mSelectedGameObjectName.GetComponent<Animator>().enabled = true;
+                mSelectedLevelObject = GameObject.Find(mListOfLevelGo[aLevel - 1]);
+                mSelectedLevelObject.GetComponent<Animator>().playbackTime = 0;
+                mSelectedLevelObject.GetComponent<Animator>().enabled = true;
             }
 
         }
@@ -231,9 +231,9 @@ public class GameModeAndLevelHandler : MonoBehaviour
             // Loading starts from animationCompleted once the level's animation raises its
             // callback, not straight from this click.
             AnimationCallbackHandler.mAnimationEventHandler += alertMessageCanceled;
-            mSelectedGameObjectName = GameObject.Find(mListOfLevelGo[aLevel - 1]);
-            mSelectedGameObjectName.GetComponent<Animator>().playbackTime = 0;
-            mSelectedGameObjectName.GetComponent<Animator>().enabled = true;
+            mSelectedLevelObject = GameObject.Find(mListOfLevelGo[aLevel - 1]);
+            mSelectedLevelObject.GetComponent<Animator>().playbackTime = 0;
+            mSelectedLevelObject.GetComponent<Animator>().enabled = true;
         }
     }
 

@@ -194,8 +194,7 @@ public class SoundPopup : MonoBehaviour
 		public static	float ScaleX (float x)
 		{	
 			
-				float baseWidth = 0f;
-				baseWidth = ((Screen.width - 480) / 480f) * 100;
+				float baseWidth = ((Screen.width - 480) / 480f) * 100;
 
 				float value = x * baseWidth / 100f;
 				
@@ -205,8 +204,7 @@ public class SoundPopup : MonoBehaviour
 		public static	float ScaleY (float y)
 		{
 			
-				float baseHeight = 0f;
-				baseHeight = ((Screen.height - 800) / 800f) * 100;
+				float baseHeight = ((Screen.height - 800) / 800f) * 100;
 
 				float value = y * baseHeight / 100f;
 				
