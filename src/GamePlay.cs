@@ -2061,7 +2061,7 @@ public class GamePlay : MonoBehaviour
         Image mImage1 = mImageObject.GetComponent<Image>();
         TextureLoader lLoader = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
         lLoader.mTextureLoadEvent -= refreshAdsDialog;
-        GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().mTextureLoadEvent += new TextureLoader.TextureLoaded(refreshAdsDialog);
+        lLoader.mTextureLoadEvent += new TextureLoader.TextureLoaded(refreshAdsDialog);
 
         Texture2D mTextureLogo = lLoader.GetElnonorAdvertisemetTexture();
 

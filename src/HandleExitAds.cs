@@ -17,7 +17,7 @@ public class HandleExitAds : MonoBehaviour
         Image lExitImage = lExitTexture.GetComponent<Image>();
         TextureLoader lLoader = GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>();
         // Redraws the image whenever the loader reports a new texture.
-        GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().mTextureLoadEvent += refreshAdsDialog;
+        lLoader.mTextureLoadEvent += refreshAdsDialog;
         Texture2D backgroundtexture = lLoader.GetElnonorAdvertisemetTexture();
         // Falls back to the bundled image when no downloaded texture is available yet.
         if (backgroundtexture == null)

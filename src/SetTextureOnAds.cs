@@ -60,7 +60,7 @@ public class SetTextureOnAds : MonoBehaviour
 			soundPopupCanvas.SetActive(true);
 			// A texture that finishes downloading after this Start calls refreshAdsDialog to
 			// replace the fallback image.
-			GameObject.FindGameObjectWithTag("ElnonorPopupAdsTag").GetComponent<TextureLoader>().mTextureLoadEvent += new TextureLoader.TextureLoaded(this.refreshAdsDialog);
+			loader.mTextureLoadEvent += new TextureLoader.TextureLoaded(this.refreshAdsDialog);
 		}
 		else
 		{
