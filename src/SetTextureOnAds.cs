@@ -126,7 +126,7 @@ public class SetTextureOnAds : MonoBehaviour
 		this.soundOnOrOff();
 		GameObject soundButton = GameObject.FindGameObjectWithTag("SoundButtonOnOff");
 		Texture2D soundTexture = null;
-		if (GameModel._isSoundEnabled)
+		if (!GameModel._isSoundEnabled)
 		{
 			soundTexture = Resources.Load("mainMenu/sound_on_0x569", typeof(Texture2D)) as Texture2D;
 		}

@@ -47,7 +47,7 @@ public class JobTests
         Assert.True(first.Contains("sound: AudioPlayer_1 (loop)") != second.Contains("sound: AudioPlayer_1 (loop)"));
         string output = Game.Run("send PromoImage setSound 1", "send MainMenu PlaySound", "screen");
         Assert.Contains("sound: menu_1", output);
-        Assert.Contains("image sound_on_0x569 (SoundButton)", output);
+        Assert.Contains("image sound_off_0x569 (SoundButton)", output);
     }
 
     [Fact]
